@@ -2,11 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using FenbeRex.SAInfrastructure.ManagementLayer;
 using FenbeRex.SAInfrastructure.UnmanagedInterface;
 using System.Runtime.InteropServices;
-using FenbeRex.SAInfrastructure.ModinShahimData;
-using FenbeRex.SAInfrastructure.ManagementLayer.ComputerData;
 using NotificationData = FenbeRex.SAInfrastructure.NotificationData;
 
 namespace FenbeRex.SessionUtilities

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 
 using FenbeRex.SAInfrastructure.Error;
 
-using FenbeRex.SAInfrastructure.AgentConfiguration;
 
-using FenbeRex.SAInfrastructure.NamePipeComponents;
 
 using FenbeRex.SAInfrastructure.UnmanagedInterface;
 

@@ -4,10 +4,8 @@ using System.Runtime;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-using FenbeRex.SAInfrastructure.Error;
 using FenbeRex.SAInfrastructure.AgentConfiguration;
 using FenbeRex.SAInfrastructure.UnmanagedInterface;
-using FenbeRex.SAInfrastructure.NamePipeComponents;
 
 
 using FenbeRex.SAAgentCommon;

@@ -1,11 +1,5 @@
-using FenbeRex.SAInfrastructure;
-using FenbeRex.SAInfrastructure.UnmanagedInterface;
-using FenbeRex.SAInfrastructure.ConfigFile;
-using FenbeRex.SAInfrastructure.ProductVersion;
-using FenbeRex.SAInfrastructure.NotificationData;
 using FenbeRex.SAInfrastructure.Error;
 
-using Newtonsoft.Json;
 
 namespace FenbeRex.SessionUtilities
 {

@@ -7,7 +7,6 @@ using System.Threading;
 using FenbeRex.SessionUtilities.PasswordServicesWizard.Communication;
 using FenbeRex.SAInfrastructure.PasswordServicesWizard.Communication;
 using System.Collections;
-using FenbeRex.SAInfrastructure.DomainData;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 

@@ -5,9 +5,7 @@ using System.Security.Principal;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using FenbeRex.SessionUtilities;
-using FenbeRex.SAAgentCommon;
 using FenbeRex.SAInfrastructure.UnmanagedInterface;
-using FenbeRex.SAInfrastructure.netWrappers;
 using FenbeRex.SAInfrastructure.NotificationData;
 
 

@@ -1,9 +1,7 @@
 using System;
-using FenbeRex.SAInfrastructure.UnmanagedInterface;
-using Newtonsoft.Json;
 using FenbeRex.SAAgentCommon;
 
-namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Communication
+namespace FenbeRex.SAInfrastructure.PasswordServicesWizard.Communication
 {
     /// <summary>
     /// Key/value pair; the lowercase property names are the JSON field names exchanged with the
@@ -128,4 +126,4 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Communication
 
 
     }//public class PasswordServiceMainJsonObject
-}//namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Communication
+}//namespace FenbeRex.SAInfrastructure.PasswordServicesWizard.Communication

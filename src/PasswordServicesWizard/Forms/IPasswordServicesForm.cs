@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using FenbeRex.SAInfrastructure.NotificationData;
 using FenbeRex.SessionUtilities.PasswordServicesWizard.Communication;
 
 

@@ -16,12 +16,12 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
         private PasswordServicesWizardManager m_pPasswordServicesWizardManager;
         private StepFreamFromTranslation m_pStepFreamFromTranslation;
         private IPasswordServicesForm m_pIPasswordServicesForm;
-        private LoadingUserControl m_pLoadingUserControl;
+        private LoadingForm m_pLoadingUserControl;
 
         public PasswordServicesStepFram()
         {
             InitializeComponent();
-            m_pLoadingUserControl = new LoadingUserControl();
+            m_pLoadingUserControl = new LoadingForm();
         }
 
         #region Public Methods
@@ -182,7 +182,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             {
                 // A closed overlay may already be disposed, so a new instance replaces it before
                 // reuse.
-                m_pLoadingUserControl = new LoadingUserControl();
+                m_pLoadingUserControl = new LoadingForm();
             }
 
             // A top-level form cannot be given a parent control, so TopLevel must be false before

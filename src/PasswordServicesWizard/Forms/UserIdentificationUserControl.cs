@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using FenbeRex.SessionUtilities.PasswordServicesWizard.Translations;
-using FenbeRex.SAInfrastructure.PasswordServicesWizard.Communication;
 
 namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
 {

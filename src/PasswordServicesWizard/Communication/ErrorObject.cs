@@ -1,0 +1,11 @@
+namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Communication
+{
+    /// <summary>
+    /// An error for the end user, already in the wizard's language; message is also its JSON
+    /// field name on the wire.
+    /// </summary>
+    public class ErrorObject
+    {
+        public string message { get; set; }
+    }
+}

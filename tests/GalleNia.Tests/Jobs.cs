@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using System.Reflection;
+using FenbeRex.SAInfrastructure.UnmanagedInterface;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace FenbeRex.SessionUtilities.Tests
+{
+    /// <summary>Starts GalleNia as the agent does: its entry point with the command line.</summary>
+    public static class Jobs
+    {
+        public static int Run(params string[] a_Args)
+        {
+            return (int)typeof(CommandLineParse).Assembly.EntryPoint.Invoke(null, new object[] { a_Args });
+        }
+
+        public static string TempPath(string a_szName)
+        {
+            string l_szFolder = Path.Combine(Path.GetTempPath(), "GalleNia.Tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(l_szFolder);
+            return Path.Combine(l_szFolder, a_szName);
+        }
+
+        public static string LogText()
+        {
+            return File.Exists(Log4cplus.LogFilePath) ? File.ReadAllText(Log4cplus.LogFilePath) : string.Empty;
+        }
+    }
+}
