@@ -1,0 +1,14 @@
+using System;
+
+namespace AgentStandIn
+{
+    static partial class Program
+    {
+        // Issue 3 writes this job.
+        static int Display(string[] a_Args)
+        {
+            Console.Error.WriteLine("not written yet");
+            return 2;
+        }
+    }
+}
