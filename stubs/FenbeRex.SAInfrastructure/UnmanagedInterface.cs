@@ -24,6 +24,13 @@ namespace FenbeRex.SAInfrastructure.UnmanagedInterface
 
         [ThreadStatic] private static string s_szLastError;
 
+        // Mono binds a P/Invoke on its first call through the loader, which clears the loader's error:
+        // dlerror is bound here, before any failure it must report.
+        static ExternCalls()
+        {
+            dlerror();
+        }
+
         public static IntPtr LoadLibrary(string a_szFileName)
         {
             return Remember(dlopen(a_szFileName, RTLD_NOW));
