@@ -70,7 +70,7 @@ namespace FenbeRex.SessionUtilities.Tests
         [Theory]
         [InlineData(null, "UnLock", 101)]
         [InlineData("1", "Lock", 100)]
-        public void LockWorkStationWritesTheLockState(string a_szLockedSetting, string a_szState, int a_iExitCode)
+        public async Task LockWorkStationWritesTheLockState(string a_szLockedSetting, string a_szState, int a_iExitCode)
         {
             string l_szPipe = NewPipeName("Lock");
             Task<string> l_Agent = Task.Run(() =>
@@ -87,7 +87,7 @@ namespace FenbeRex.SessionUtilities.Tests
             {
                 Environment.SetEnvironmentVariable("FENBEREX_SCREEN_LOCKED", a_szLockedSetting);
                 Assert.Equal(a_iExitCode, Jobs.Run("lockworkstation", l_szPipe));
-                Assert.Equal(a_szState, l_Agent.Result);
+                Assert.Equal(a_szState, await l_Agent);
             }
             finally
             {
