@@ -10,6 +10,9 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
     /// </summary>
     internal class PasswordServiceProgressUserControl : UserControl
     {
+        // Room for one step and its line; the last step needs less.
+        private const int STEP_WIDTH = 130;
+
         private PasswordServicesWizardManager m_pPasswordServicesWizardManager;
         private ProgressFromTranslation m_pProgressFromTranslation;
         private readonly FlowLayoutPanel m_StepsFlowLayoutPanel = new FlowLayoutPanel();
@@ -25,12 +28,16 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
 
         /// <summary>
         /// Called on the manager's thread before the frame shows; the steps are built here and
-        /// rebuilt by BuildSetpProgress from the same progress object.
+        /// rebuilt by BuildSetpProgress from the same progress object. The frame's column takes its
+        /// width from its widest control that does not fill it (Mono's flow layout), and the
+        /// step pages fill it, so the indicator stops filling and gives the column its width.
         /// </summary>
         public void Init(PasswordServicesWizardManager a_pPasswordServicesWizardManager, ProgressFromTranslation a_pProgressFromTranslation)
         {
             m_pPasswordServicesWizardManager = a_pPasswordServicesWizardManager;
             m_pProgressFromTranslation = a_pProgressFromTranslation;
+            Dock = DockStyle.None;
+            MinimumSize = new Size(STEP_WIDTH * a_pProgressFromTranslation.MaxSetep, 0);
             BuildSetpProgress();
         }
 

@@ -98,7 +98,6 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             // 
             // m_ErrorTableLayoutPanel
             // 
-            this.m_ErrorTableLayoutPanel.AutoSize = true;
             this.m_ErrorTableLayoutPanel.ColumnCount = 1;
             this.m_ErrorTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.m_ErrorTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 20F));
