@@ -143,7 +143,7 @@ namespace FenbeRex.SessionUtilities
 
                 if (!String.IsNullOrEmpty(a_RebootSettingNotificationData.RebootFormVaues.MessageHeaderStr))
                 {
-                    this.Text = a_RebootSettingNotificationData.MessageHeader;
+                    this.Text = a_RebootSettingNotificationData.RebootFormVaues.MessageHeaderStr;
                 }
                 this.button1.Text = a_RebootSettingNotificationData.RebootFormVaues.CloseString;
 

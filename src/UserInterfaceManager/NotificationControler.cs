@@ -395,6 +395,8 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
 
                         l_BroadcastForm = new AgentBroadcastForm();
 
+                        m_WinFromObject = l_BroadcastForm;
+
                         SetFormIcon(l_BroadcastForm);
 
                         // The classic layout reuses the broadcast form and records no client
@@ -408,6 +410,8 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
                     case RebootFormLayout.RebootLayout.RebootLayout_EnhancedNotification:
 
                         l_RebootForm = new AgentRebootForm();
+
+                        m_WinFromObject = l_RebootForm;
 
                         SetFormIcon(l_RebootForm);
 

@@ -82,7 +82,6 @@ namespace FenbeRex.SAInfrastructure.NotificationData
 
     public class RebootSettingNotificationData : BaseNotificationData
     {
-        public string MessageHeader { get; set; }
         public RebootFormLayout RebootFormVaues { get; set; }
         public string ClientResponse { get; set; }
     }
