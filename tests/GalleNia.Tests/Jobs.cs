@@ -25,7 +25,10 @@ namespace FenbeRex.SessionUtilities.Tests
 
         public static string LogText()
         {
-            return File.Exists(Log4cplus.LogFilePath) ? File.ReadAllText(Log4cplus.LogFilePath) : string.Empty;
+            if (!File.Exists(Log4cplus.LogFilePath)) return string.Empty;
+            // Shared for writing: Mono refuses the log's appends (and they are lost) while a reader denies it.
+            using (StreamReader l_Reader = new StreamReader(new FileStream(Log4cplus.LogFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return l_Reader.ReadToEnd();
         }
     }
 }

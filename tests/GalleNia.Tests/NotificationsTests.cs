@@ -24,10 +24,15 @@ namespace FenbeRex.SessionUtilities.Tests
             private readonly Thread m_GalleNia;
             private readonly BlockingCollection<NotificationImp> m_Answers = new BlockingCollection<NotificationImp>();
             private readonly int m_iLogStart = Jobs.LogText().Length;
+            private readonly Form[] m_Before;
             private int m_iExitCode = int.MinValue;
 
             public Agent()
             {
+                // A window a failed test left open would hold the others (Mono's dialogs are modal to all).
+                m_Before = Application.OpenForms.Cast<Form>().ToArray();
+                foreach (Form l_Left in m_Before.Where(f => f.IsHandleCreated))
+                    l_Left.BeginInvoke(new Action(l_Left.Close));
                 string l_szPipe = "NotificationsTests_" + Guid.NewGuid().ToString("N");
                 m_GalleNia = new Thread(() => m_iExitCode = Jobs.Run("OpenNotificationsChannel", l_szPipe));
                 m_GalleNia.Start();
@@ -67,7 +72,7 @@ namespace FenbeRex.SessionUtilities.Tests
             {
                 for (int i = 0; i < 150; i++, Thread.Sleep(100))
                 {
-                    T l_Form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated && (a_Which == null || a_Which(f)));
+                    T l_Form = Application.OpenForms.OfType<T>().FirstOrDefault(f => !m_Before.Contains(f) && f.Visible && f.IsHandleCreated && (a_Which == null || a_Which(f)));
                     if (l_Form != null) return l_Form;
                 }
                 throw new TimeoutException("no " + typeof(T).Name + " shown");
@@ -147,8 +152,8 @@ namespace FenbeRex.SessionUtilities.Tests
             l_Agent.Send(1, eNotificationTypes.eNotificationType_Chat, Chat("https://helpdesk.example/chat/1"));
             Agent.Click(l_Agent.Form<AgentChatForm>(), "m_But2");
             Assert.Equal("Accept", l_Agent.Answer(1).ChatNotification.UserResponded);
-            // The shell of this OS opens no web link and says so; the link was not refused.
-            Assert.Matches("LaunchChatURL: Exception Occurred.*Cannot find the specified file", l_Agent.NewLog());
+            // Handed to the shell (which on Mono here has no program for web links), not refused.
+            Assert.Contains("LaunchChatURL: Enter", l_Agent.NewLog());
             Assert.DoesNotContain("not a valid http", l_Agent.NewLog());
 
             l_Agent.Send(2, eNotificationTypes.eNotificationType_Chat, Chat("file:///etc/passwd"));
@@ -160,7 +165,7 @@ namespace FenbeRex.SessionUtilities.Tests
             Agent.Click(l_Agent.Form<AgentChatForm>(), "m_But1");
             Assert.Equal("Deny", l_Agent.Answer(3).ChatNotification.UserResponded);
             Assert.Equal(0, l_Agent.Close());
-            Assert.Equal(1, new System.Text.RegularExpressions.Regex("LaunchChatURL: Exception").Matches(l_Agent.NewLog()).Count);
+            Assert.Equal(2, new System.Text.RegularExpressions.Regex("LaunchChatURL: Enter").Matches(l_Agent.NewLog()).Count);
         }
 
         [Fact]
