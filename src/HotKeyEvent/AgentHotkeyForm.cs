@@ -54,6 +54,9 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
 
         protected void ShowUploadScreen()
         {
+            // A recording stopped by closing the form still reports its end; nothing follows then.
+            if (m_CurrentScreen == null) return;
+
             UploaVideoUserControl l_UploadScreen = new UploaVideoUserControl(m_HotKeyEventNotificationData, m_ScreenSize);
             l_UploadScreen.OnTaskResult += UploadScreen_OnTaskResult;
             ShowScreen(l_UploadScreen);
@@ -94,6 +97,7 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
             {
                 l_Screen.Cancel();
             }
+            m_CurrentScreen = null;
         }
     }
 }

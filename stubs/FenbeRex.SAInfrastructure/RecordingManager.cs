@@ -50,7 +50,16 @@ namespace FenbeRex.SAInfrastructure.UnmanagedInterface
                 {
                     Log4cplus.ERROR_LogMessage(string.Format("Recording to {0} failed: {1}", a_szVideoFile, ex.Message));
                 }
-                if (a_OnStopped != null) a_OnStopped();
+                try
+                {
+                    if (a_OnStopped != null) a_OnStopped();
+                }
+                catch (Exception ex)
+                {
+                    // Mono destroys a closed dialog's handle, so a recording stopped by closing
+                    // the form has nothing left to call back on.
+                    Log4cplus.ERROR_LogMessage(string.Format("The stop callback for {0} failed: {1}", a_szVideoFile, ex.Message));
+                }
             });
             m_Worker.IsBackground = true;
             m_Worker.Start();
