@@ -9,6 +9,13 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
     /// </summary>
     public class CircleButton : Button
     {
+        public CircleButton()
+        {
+            // Flat and borderless, so the circle is all BackColor and the hover colours show.
+            FlatStyle = FlatStyle.Flat;
+            FlatAppearance.BorderSize = 0;
+        }
+
         protected override void OnResize(System.EventArgs e)
         {
             base.OnResize(e);
