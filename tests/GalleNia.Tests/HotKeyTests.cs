@@ -49,6 +49,9 @@ namespace FenbeRex.SessionUtilities.Tests
 
         public void Dispose()
         {
+            // A failed test leaves its windows open; a modal one would keep the runner from ending.
+            foreach (Form l_Left in Application.OpenForms.Cast<Form>().Reverse().ToList())
+                l_Left.Invoke((Action)l_Left.Close);
             m_Agent.Dispose();
             Assert.True(m_Channel.Join(10000));
             Assert.Equal(0, m_iExitCode);
@@ -81,16 +84,14 @@ namespace FenbeRex.SessionUtilities.Tests
             Find("m_UpLoadPictureBox");
 
             AgentHotkeyForm l_Form = Form();
-            string l_szFile = (string)l_Form.Invoke((Func<string>)(() => Answerable(l_Form).VideoFileName));
+            string l_szFile = (string)l_Form.Invoke((Func<string>)(() => Data(l_Form).VideoFileName));
             File.AppendAllText(l_szFile, "changed");
-            // The message box is modal inside the click, so the click is posted and the box closed.
-            Control l_Upload = Find("m_UpLoadPictureBox");
-            l_Form.BeginInvoke((Action)(() => OnClick(l_Upload)));
+            Click("m_UpLoadPictureBox");
             Form l_Box = Wait(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != l_Form && f.Visible && f.Text == ""));
             Assert.Contains("Corrupted", l_Box.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(f => f.GetValue(l_Box) as string));
             l_Box.Invoke((Action)l_Box.Close);
             Find("m_StartRecodeCircleButton");
-            Assert.Empty(Directory.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Uploads", m_szSession)) ? Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Uploads", m_szSession)) : new string[0]);
+            Assert.False(Directory.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Uploads", m_szSession)));
 
             // Closing the form during a recording still answers the agent.
             Click("m_StartRecodeCircleButton");
@@ -101,16 +102,17 @@ namespace FenbeRex.SessionUtilities.Tests
             Thread.Sleep(1000);
         }
 
-        private static HotKeyEventNotificationData Answerable(AgentHotkeyForm a_Form)
+        private static HotKeyEventNotificationData Data(AgentHotkeyForm a_Form)
         {
             return (HotKeyEventNotificationData)typeof(AgentHotkeyForm).GetField("m_HotKeyEventNotificationData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(a_Form);
         }
 
         private NotificationImp Answer()
         {
-            byte[] l_Data = PipeFrames.Read(m_Agent);
-            Assert.NotNull(l_Data);
-            return JsonConvert.DeserializeObject<NotificationImp>(Encoding.UTF8.GetString(l_Data));
+            System.Threading.Tasks.Task<byte[]> l_Read = System.Threading.Tasks.Task.Run(() => PipeFrames.Read(m_Agent));
+            Assert.True(l_Read.Wait(20000));
+            Assert.NotNull(l_Read.Result);
+            return JsonConvert.DeserializeObject<NotificationImp>(Encoding.UTF8.GetString(l_Read.Result));
         }
 
         private static string Md5(string a_szFile)
@@ -144,8 +146,9 @@ namespace FenbeRex.SessionUtilities.Tests
 
         private static void Click(string a_szName)
         {
+            // Posted, not waited for: a click may open a modal message box.
             Control l_Control = Find(a_szName);
-            l_Control.Invoke((Action)(() => OnClick(l_Control)));
+            l_Control.BeginInvoke((Action)(() => OnClick(l_Control)));
         }
 
         private static void OnClick(Control a_Control)
