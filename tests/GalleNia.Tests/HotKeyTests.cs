@@ -50,7 +50,7 @@ namespace FenbeRex.SessionUtilities.Tests
         public void Dispose()
         {
             // A failed test leaves its windows open; a modal one would keep the runner from ending.
-            foreach (Form l_Left in Application.OpenForms.Cast<Form>().Reverse().ToList())
+            foreach (Form l_Left in Jobs.OpenForms().Reverse().ToList())
                 l_Left.Invoke((Action)l_Left.Close);
             m_Agent.Dispose();
             Assert.True(m_Channel.Join(10000));
@@ -87,7 +87,7 @@ namespace FenbeRex.SessionUtilities.Tests
             string l_szFile = (string)l_Form.Invoke((Func<string>)(() => Data(l_Form).VideoFileName));
             File.AppendAllText(l_szFile, "changed");
             Click("m_UpLoadPictureBox");
-            Form l_Box = Wait(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != l_Form && f.Visible && f.Text == ""));
+            Form l_Box = Wait(() => Jobs.OpenForms().FirstOrDefault(f => f != l_Form && f.Visible && f.Text == ""));
             Assert.Contains("Corrupted", l_Box.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(f => f.GetValue(l_Box) as string));
             l_Box.Invoke((Action)l_Box.Close);
             Find("m_StartRecodeCircleButton");
@@ -134,7 +134,7 @@ namespace FenbeRex.SessionUtilities.Tests
 
         private static AgentHotkeyForm Form()
         {
-            return Wait(() => Application.OpenForms.OfType<AgentHotkeyForm>().FirstOrDefault(f => f.Visible));
+            return Wait(() => Jobs.OpenForms().OfType<AgentHotkeyForm>().FirstOrDefault(f => f.Visible));
         }
 
         /// <summary>Waits until the form shows the named control.</summary>

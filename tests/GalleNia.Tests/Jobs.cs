@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using System.Reflection;
 using FenbeRex.SAInfrastructure.UnmanagedInterface;
 using Xunit;
@@ -14,6 +16,21 @@ namespace FenbeRex.SessionUtilities.Tests
         public static int Run(params string[] a_Args)
         {
             return (int)typeof(CommandLineParse).Assembly.EntryPoint.Invoke(null, new object[] { a_Args });
+        }
+
+        /// <summary>The open forms; GalleNia's threads may open or close one while they are read.</summary>
+        public static Form[] OpenForms()
+        {
+            while (true)
+            {
+                try
+                {
+                    return Application.OpenForms.Cast<Form>().ToArray();
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
         }
 
         public static string TempPath(string a_szName)

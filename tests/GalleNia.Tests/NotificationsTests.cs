@@ -30,7 +30,7 @@ namespace FenbeRex.SessionUtilities.Tests
             public Agent()
             {
                 // A window a failed test left open would hold the others (Mono's dialogs are modal to all).
-                m_Before = Application.OpenForms.Cast<Form>().ToArray();
+                m_Before = Jobs.OpenForms();
                 foreach (Form l_Left in m_Before.Where(f => f.IsHandleCreated))
                     l_Left.BeginInvoke(new Action(l_Left.Close));
                 string l_szPipe = "NotificationsTests_" + Guid.NewGuid().ToString("N");
@@ -72,7 +72,7 @@ namespace FenbeRex.SessionUtilities.Tests
             {
                 for (int i = 0; i < 150; i++, Thread.Sleep(100))
                 {
-                    T l_Form = Application.OpenForms.OfType<T>().FirstOrDefault(f => !m_Before.Contains(f) && f.Visible && f.IsHandleCreated && (a_Which == null || a_Which(f)));
+                    T l_Form = Jobs.OpenForms().OfType<T>().FirstOrDefault(f => !m_Before.Contains(f) && f.Visible && f.IsHandleCreated && (a_Which == null || a_Which(f)));
                     if (l_Form != null) return l_Form;
                 }
                 throw new TimeoutException("no " + typeof(T).Name + " shown");
@@ -301,7 +301,7 @@ namespace FenbeRex.SessionUtilities.Tests
 
             for (int t = 0; t < 50 && !l_Agent.NewLog().Contains("same key"); t++) Thread.Sleep(100);
             Assert.Contains("same key", l_Agent.NewLog());
-            Assert.Empty(Application.OpenForms.OfType<AgentChatForm>().Where(f => f.Visible));
+            Assert.Empty(Jobs.OpenForms().OfType<AgentChatForm>().Where(f => f.Visible));
             Agent.Click(l_Form, "button1");
             Assert.True(l_Agent.Answer(1).BroadcastNotification.UserResponded);
             Assert.Equal(0, l_Agent.Close());

@@ -60,7 +60,7 @@ namespace FenbeRex.SessionUtilities.Tests
 
         private void WaitForMenu()
         {
-            Until(() => (m_Form = Application.OpenForms.OfType<PasswordServicesMainForm>().FirstOrDefault(f => f.Visible)) != null);
+            Until(() => (m_Form = Jobs.OpenForms().OfType<PasswordServicesMainForm>().FirstOrDefault(f => f.Visible)) != null);
             Find<MainMenuForm>();
         }
 
@@ -266,7 +266,7 @@ namespace FenbeRex.SessionUtilities.Tests
         {
             Start(null, false);
             Form l_Box = null;
-            Until(() => (l_Box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "Error")) != null);
+            Until(() => (l_Box = Jobs.OpenForms().FirstOrDefault(f => f.Visible && f.Text == "Error")) != null);
             l_Box.Invoke(new Action(l_Box.Close));
 
             Assert.True(m_UiThread.Join(10000));
