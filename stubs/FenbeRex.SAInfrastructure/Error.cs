@@ -12,8 +12,6 @@ namespace FenbeRex.SAInfrastructure.Error
 
         public bool Success { get { return !m_bFailed; } }
 
-        public int ErrorCode { get { return m_iErrorCode; } }
-
         public string FenbeRexErrorDescription { get { return m_szDescription; } }
 
         public void SetError(Exception a_Exception)
