@@ -228,6 +228,13 @@ namespace FenbeRex.SessionUtilities.Tests
             Identify("alice");
             Answer("wrong!!", "Rex", "Lisbon");
             ExpectError("The characters you typed do not match the picture.");
+            // On a screen too short for the page with its error line, the page scrolls as far as Continue.
+            Control l_Buttons = Find<Button>("m_ContinueButton").Parent;
+            ScrollableControl l_Page = (ScrollableControl)l_Buttons.Parent;
+            Func<int> l_ButtonsBottom = () => Ui(() => l_Buttons.Bottom - l_Page.DisplayRectangle.Y);
+            Ui(() => { m_Form.WindowState = FormWindowState.Normal; m_Form.Size = m_Form.MinimumSize; });
+            Until(() => Ui(() => l_Page.ClientSize.Height) < l_ButtonsBottom());
+            Assert.InRange(l_ButtonsBottom(), 0, Ui(() => l_Page.DisplayRectangle.Height));
             Answer(null, "Rex", "Paris");
             ExpectError("One or more answers are not correct.");
             Assert.True((bool)User("alice")["locked"]);

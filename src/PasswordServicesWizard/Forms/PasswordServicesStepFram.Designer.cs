@@ -115,7 +115,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             this.m_ButtonsFlowLayoutPanel.BackColor = System.Drawing.Color.White;
             this.m_ButtonsFlowLayoutPanel.Controls.Add(this.m_CancelButton);
             this.m_ButtonsFlowLayoutPanel.Controls.Add(this.m_ContinueButton);
-            this.m_ButtonsFlowLayoutPanel.Dock = System.Windows.Forms.DockStyle.Right;
+            this.m_ButtonsFlowLayoutPanel.Anchor = System.Windows.Forms.AnchorStyles.Right;
             this.m_ButtonsFlowLayoutPanel.FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft;
             this.m_ButtonsFlowLayoutPanel.Location = new System.Drawing.Point(0, 357);
             this.m_ButtonsFlowLayoutPanel.Margin = new System.Windows.Forms.Padding(0, 10, 0, 0);
