@@ -1126,7 +1126,12 @@ namespace FenbeRex.SessionUtilities
                    goto Exit;
                }
 
-             
+               // Windows Forms opens its display connection here, before any form: under Mono a
+               // form's first use of System.Drawing opens and closes a connection of its own, and an
+               // X server left with no client resets and can refuse the connection opened next.
+               try { Log4cplus.INFO_LogMessage(string.Format("Info: Primary screen working area {0}", Screen.PrimaryScreen.WorkingArea)); }
+               catch (Exception e) { Log4cplus.ERROR_LogMessage(string.Format("Error: No display for the notification windows, {0}", e.Message)); }
+
                loNotificationManager.StartReadFromPipe();
 
                // Join keeps the process alive until the reader thread finishes, which normally
