@@ -504,10 +504,9 @@ namespace FenbeRex.SessionUtilities
             }
             catch (Exception e)
             {
-                // A thrown exception leaves elRetVal as it was, which may still be eNoError or a
-                // lock-state code.
                 loError.SetError(e);
                 Log4cplus.ERROR_LogMessage(loError.BuildErrorReport());
+                elRetVal = eExitCodes.eErrorInLockWorkStation;
             }
             finally
             {
@@ -878,12 +877,13 @@ namespace FenbeRex.SessionUtilities
 
                 loNamePipeData = ((UnmanagedInterface.NamePipeDataObject.PatchManagementNamePipeDataObject)loBasedData);
 
-                // When Init or Start of the communication thread fails, elRetVal stays eNoError;
-                // the finally block still sends a result.
+                // When Init or Start of the communication thread fails, the finally block still
+                // sends a result.
                 loError = loHandleNamePipeCommunication.Init(loNamePipeCommunication, loPatchManagementOperationEngine);
                 if (!loError.Success)
                 {
                     Log4cplus.ERROR_LogMessage("Failed init handle name pipe communication thread object");
+                    elRetVal = eExitCodes.eErrorInInitnPatchOperation;
                     goto Exit;
                 }
 
@@ -891,6 +891,7 @@ namespace FenbeRex.SessionUtilities
                 if (!loError.Success)
                 {
                     Log4cplus.ERROR_LogMessage("Failed start handle name pipe communication thread");
+                    elRetVal = eExitCodes.eErrorInInitnPatchOperation;
                     goto Exit;
                 }
 

@@ -145,9 +145,8 @@ namespace FenbeRex.SessionUtilities
                     m_EventForSessionUtilitiesClose.Set();
                 }
                 
-                // Cleared before the wait so a second call returns early. Run also reads this flag
-                // as its loop condition.
-                m_bIsThreadOnLine = false;
+                // Run clears m_bIsThreadOnLine itself once it has sent the exit reply, so a stop
+                // that comes while it waits for the agent still ends with that reply.
                 Log4cplus.INFO_LogMessage(String.Format("Start waiting to \"name pipe\" communication thread until completed, Max waiting time is {0} minutes", 2));
                 l_szBeforeThreadWaitToClose = DateTime.Now;
                 do

@@ -91,11 +91,10 @@ namespace FenbeRex.SessionUtilities
                 else
                 {
                     // The order matters: the stop flag is set first, then the shared event, so the
-                    // next status request gets ProcessExit. Join then waits until Run leaves its
-                    // loop, which needs another message from the agent.
+                    // next status request gets ProcessExit. Join then waits until Run has sent that
+                    // reply, or the agent has sent its exit command, and left its loop.
                     m_bIsNeedToStopThread = true;
                     m_EventForSessionUtilitiesClose.Set();
-                    m_bIsThreadOnLine = false;
                     m_pWorkingThread.Join();
                 }
             }
@@ -155,9 +154,13 @@ namespace FenbeRex.SessionUtilities
                     {
                         Log4cplus.INFO_LogMessage("Info: Get exit command from the agent");
                         m_bIsThreadOnLine = false;
-                        // This runs on the worker thread and not on the form's UI thread.
-                        m_DilogBoxForClose.Close();
-                        m_DilogBoxForClose.Dispose();
+                        // The form is closed on its own UI thread; posted, so a UI thread waiting in
+                        // Stop is not blocked by it.
+                        m_DilogBoxForClose.BeginInvoke((MethodInvoker)delegate
+                        {
+                            m_DilogBoxForClose.Close();
+                            m_DilogBoxForClose.Dispose();
+                        });
                     }
                 }
                 catch (Exception e)
@@ -174,11 +177,19 @@ namespace FenbeRex.SessionUtilities
         }// void Run()
 
         /// <summary>
-        /// Disposing only stops the worker; the event handles are not closed here.
+        /// Stops the worker, then closes the event handles.
         /// </summary>
         public void Dispose()
         {
             this.Stop();
+            if (m_bStopEvent != null)
+            {
+                m_bStopEvent.Close();
+            }
+            if (m_EventForSessionUtilitiesClose != null)
+            {
+                m_EventForSessionUtilitiesClose.Close();
+            }
         }
     }//public class HandleUICommandsThrd { 
 }//namespace FenbeRex.SessionUtilities

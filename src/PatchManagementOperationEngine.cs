@@ -102,7 +102,6 @@ namespace FenbeRex.SessionUtilities
 
             try
             {
-                // This flag is never set in the shown code, so each call repeats the setup.
                 if (m_bIsBeenInitialize)
                 {
                     Log4cplus.DEBUG_LogMessage("The Interface already initialize");
@@ -141,6 +140,7 @@ namespace FenbeRex.SessionUtilities
                     goto label_Success;
                 }
 
+                m_bIsBeenInitialize = true;
 
             }
             catch (Exception ex)
@@ -322,7 +322,7 @@ namespace FenbeRex.SessionUtilities
 
         /// <summary>
         /// Called on the pipe thread when the agent sends "ProcessExit". If init never ran, the
-        /// stop flag stays unset and success is returned.
+        /// stop flag is still set, so a later update or scan does not start.
         /// </summary>
         public Error StopCommandReceived()
         {
@@ -331,19 +331,19 @@ namespace FenbeRex.SessionUtilities
             Error l_tmpError = new Error();
             try
             {
+                lock ( m_pSynchronizationObject )
+                {
+                    // Set before StopScan so that no new update or scan begins once the running
+                    // scan is told to stop.
+                    m_IsStopEventOccurred = true;
+                }
+
                 // Agent service sent stop command
                 if (m_pPatchManagementInterface == null)
                 {
                     Log4cplus.INFO_LogMessage(String.Format("Info: Patch Management, The Patch Management Interface object was not Initialized", new UInt32[] { }));
 
                     goto label_Success;
-                }
-
-                lock ( m_pSynchronizationObject )
-                {
-                    // Set before StopScan so that no new update or scan begins once the running
-                    // scan is told to stop.
-                    m_IsStopEventOccurred = true;
                 }
 
                 m_pPatchManagementInterface.StopScan();

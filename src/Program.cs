@@ -62,14 +62,15 @@ namespace FenbeRex.SessionUtilities
 
                 CommandLineParse l_CommandLineParse = new CommandLineParse(Args);
 
-                // The parser's result becomes the process exit code. Any exception leaves the code
-                // at 0.
+                // The parser's result becomes the process exit code.
                 l_ExitCode = (Int32)l_CommandLineParse.ParseCommandLine();
             }
             catch ( Exception ex)
             {
                 Log4cplus.ERROR_LogMessage(String.Format("Exception: Occurred error Code {0}, System Description {1},\r\n {2})",
                                                             Marshal.GetLastWin32Error(), ex.Message, ex.StackTrace));
+
+                l_ExitCode = (Int32)eExitCodes.eInvalidCommandArguments;
             }
 
             Log4cplus.DEBUG_LogMessage("Exit");

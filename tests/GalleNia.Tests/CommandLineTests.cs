@@ -3,7 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Threading;
+using FenbeRex.SAAgentCommon;
 using FenbeRex.SAInfrastructure;
+using FenbeRex.SAInfrastructure.AgentConfiguration;
 using Xunit;
 
 namespace FenbeRex.SessionUtilities.Tests
@@ -16,6 +18,22 @@ namespace FenbeRex.SessionUtilities.Tests
             Assert.Equal(-1, Jobs.Run());
             Assert.Equal(-2, Jobs.Run("encrypt", "text", "file"));
             Assert.Contains("Invalid Commad Arguments: encrypt", Jobs.LogText());
+        }
+
+        [Fact]
+        public void AConfigurationWithoutAgentSettingsEndsWithAFailureCode()
+        {
+            string l_szShipped = File.ReadAllText(AgentConfig.ConfigFilePath);
+            try
+            {
+                File.WriteAllText(AgentConfig.ConfigFilePath, "{ \"m_AgentCommunication\": null }");
+                Assert.Equal(-2, Jobs.Run("Encrypt", "some licence text", Jobs.TempPath("licence.txt")));
+            }
+            finally
+            {
+                File.WriteAllText(AgentConfig.ConfigFilePath, l_szShipped);
+                CSingleton<AgentConfig>.CreateInstance().LoadConf();
+            }
         }
 
         [Fact]
