@@ -90,7 +90,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
                 // the hatch light against the text colours of 0 to 99 below.
                 iGreen = m_Random.Next (100, 255);
                 iBlue = m_Random.Next (100, 255);
-                hatchBrush = new HatchBrush (m_HatchStyles [m_Random.Next (m_HatchStyles.Length - 1)],
+                hatchBrush = new HatchBrush (m_HatchStyles [m_Random.Next (m_HatchStyles.Length)],
                     Color.FromArgb (iRed, iGreen, iBlue), Color.White);
 
                 graphicObject.FillRectangle (hatchBrush, rectDrawWindow);
@@ -110,9 +110,9 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
 
                     string tmpStr = a_CaptchaString.Substring (i, 1);
 
-                    captchaFont = new Font (m_FontNames [m_Random.Next (m_FontNames.Length - 1)],
-                   m_FontEmSizes [m_Random.Next (m_FontEmSizes.Length - 1)],
-                    m_FontStyles [m_Random.Next (m_FontStyles.Length - 1)]);
+                    captchaFont = new Font (m_FontNames [m_Random.Next (m_FontNames.Length)],
+                   m_FontEmSizes [m_Random.Next (m_FontEmSizes.Length)],
+                    m_FontStyles [m_Random.Next (m_FontStyles.Length)]);
 
                     iRed = m_Random.Next (0, 100);
                     iGreen = m_Random.Next (0, 100);
@@ -122,6 +122,8 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
 
                     graphicObject.DrawString (tmpStr, captchaFont, fontBrush, fontLocationX, m_Random.Next (40, 40));
                     graphicObject.ResetTransform ();
+                    captchaFont.Dispose ();
+                    fontBrush.Dispose ();
                 }
             }
             catch (Exception e)
@@ -129,6 +131,12 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
                 Log4cplus.ERROR_LogMessage (String.Format ("Error:  Exception Occurred, System error {0}, System Description {1}",
                     Marshal.GetLastWin32Error (), e.Message));
                 bReturn = false;
+            }
+            finally
+            {
+                if (graphicObject != null) graphicObject.Dispose ();
+                if (hatchBrush != null) hatchBrush.Dispose ();
+                if (textPath != null) textPath.Dispose ();
             }
 
             Log4cplus.DEBUG_LogMessage ("Leave");

@@ -528,9 +528,9 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
             Log4cplus.DEBUG_LogMessage("Leave");
         }
         /// <summary>
-        /// Takes one command for each wake-up. Because the auto-reset event collapses several
-        /// pushes into one signal, commands pushed close together can stay queued until the next
-        /// push. A command type with no case does nothing and counts as success.
+        /// Takes one command for each wake-up. The auto-reset event collapses several pushes into
+        /// one signal, so the event is set again while commands are left in the queue. A command
+        /// type with no case does nothing and counts as success.
         /// </summary>
         protected void ProcessedFormCommands()
         {
@@ -544,6 +544,11 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
                 lock(m_pFormsCommandsQueue)
                 {
                     pCurrentCommand     = m_pFormsCommandsQueue.Dequeue();
+
+                    if (m_pFormsCommandsQueue.Count > 0)
+                    {
+                        m_NewFormsCommandsEvent.Set();
+                    }
                 }
                 
                 switch (pCurrentCommand.CommandType)

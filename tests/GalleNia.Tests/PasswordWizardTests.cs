@@ -9,6 +9,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using FenbeRex.SAAgentCommon;
 using FenbeRex.SAInfrastructure.AgentConfiguration;
+using FenbeRex.SessionUtilities.PasswordServicesWizard;
+using FenbeRex.SessionUtilities.PasswordServicesWizard.Command;
 using FenbeRex.SessionUtilities.PasswordServicesWizard.Forms;
 using HelpDeskStandIn;
 using Newtonsoft.Json.Linq;
@@ -208,14 +210,26 @@ namespace FenbeRex.SessionUtilities.Tests
         [Fact]
         public void IdentificationRefusesAnEmptyOrUnknownUserAndCancelReturnsToTheMenu()
         {
-            Start();
+            Start(d => ((JObject)d["translations"]).Remove("user.selfService.action.continue"));
             Menu("m_pUnlockItemForm");
+            // A text the server does not translate comes from the shipped bundle.
+            Button l_Continue = Find<Button>("m_ContinueButton");
+            Assert.Equal("Continue", Ui(() => l_Continue.Text));
             Identify("");
             ExpectError("Please enter your user name.");
             Identify("zed");
             ExpectError("No such user in this domain.");
 
             Click(Find<Button>("m_CancelButton"));
+            Find<PasswordServiceItemUserControl>("m_ResetItemForm");
+            Assert.Empty(Ui(() => All(m_Form).OfType<PasswordServicesStepFram>().ToList()));
+
+            // A tile's command and a Cancel queued before the worker wakes both run.
+            PasswordServiceItemUserControl l_Tile = Find<PasswordServiceItemUserControl>("m_pUnlockItemForm");
+            PasswordServicesWizardManager l_Manager = (PasswordServicesWizardManager)typeof(PasswordServiceItemUserControl).GetField("m_pPasswordServicesWizardManager", Any).GetValue(l_Tile);
+            object l_Queue = typeof(PasswordServicesWizardManager).GetField("m_pFormsCommandsQueue", Any).GetValue(l_Manager);
+            Ui(() => { lock (l_Queue) { typeof(Control).GetMethod("OnClick", Any).Invoke(l_Tile, new object[] { EventArgs.Empty }); l_Manager.PushNewFormCommand(new CancelCommand()); } });
+            Until(() => { lock (l_Queue) return ((System.Collections.ICollection)l_Queue).Count == 0; });
             Find<PasswordServiceItemUserControl>("m_ResetItemForm");
             Assert.Empty(Ui(() => All(m_Form).OfType<PasswordServicesStepFram>().ToList()));
         }

@@ -75,7 +75,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             try
             {
                 // The data must be a MenuFromTranslation. Any other type throws here, and the
-                // catch leaves the texts unchanged.
+                // catch logs it and leaves the texts unchanged.
                 m_pMenuFromTranslation= (MenuFromTranslation)a_pStringData;
                 m_HeaderLabel.Text = m_pMenuFromTranslation.MainMenuHeader;
                 m_InformationLabel.Text = m_pMenuFromTranslation.MainMenuInformation;
@@ -92,6 +92,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             catch (Exception ex)
             {
                 string l_debug = ex.Message;
+                SAInfrastructure.UnmanagedInterface.Log4cplus.ERROR_LogMessage(String.Format("Error: Failed to set the menu strings, {0}", l_debug));
             }
         }
 

@@ -93,9 +93,9 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             // Fallback when Load runs before SetStringsData: step 1 of 3, left-to-right.
             if (m_pStepFreamFromTranslation == null)
             {
-                m_PictureBox.Image = Resources.reset_icon_M;
                 m_pStepFreamFromTranslation = new StepFreamFromTranslation();
                 m_pStepFreamFromTranslation.ProgressFromTranslation = new ProgressFromTranslation();
+                m_pStepFreamFromTranslation.ProgressFromTranslation.Icone = Resources.reset_icon_M;
                 m_pStepFreamFromTranslation.ProgressFromTranslation.CurrentSetp = 1;
                 m_pStepFreamFromTranslation.ProgressFromTranslation.MaxSetep = 3;
                 m_pStepFreamFromTranslation.ProgressFromTranslation.RTL = false;
@@ -124,8 +124,11 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
 
         protected void LoadStepUserControl(IPasswordServicesForm a_pIPasswordServicesForm)
         {
-            // Removes the previous step so only the new step control is hosted.
-            m_UserControlFlowLayoutPanel.Controls.Clear();
+            // Removes and disposes the previous step so only the new step control is hosted.
+            while (m_UserControlFlowLayoutPanel.Controls.Count > 0)
+            {
+                m_UserControlFlowLayoutPanel.Controls[0].Dispose();
+            }
             UserControl o_UserControl = (UserControl)a_pIPasswordServicesForm;
             o_UserControl.AutoSize = true;
             o_UserControl.Dock = DockStyle.Fill;

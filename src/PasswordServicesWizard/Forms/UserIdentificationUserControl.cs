@@ -37,6 +37,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
                 m_Information.Text = "This Test";
                 m_UserName.Text = "This Test";
                 m_Domain.Text = "This Test";
+                m_pStepFreamFromTranslation.IdentificationFromTranslation = new UserIdentificationFromTranslation();
             }
             else
             {

@@ -389,7 +389,12 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
                 }
                 else
                 {
+                    Image pPreviousImage = m_pCaptchaImage.Image;
                     m_pCaptchaImage.Image = m_pBitmap;
+                    if (pPreviousImage != null)
+                    {
+                        pPreviousImage.Dispose();
+                    }
                     // Clearing the answer means a refresh never leaves text typed for the old
                     // image.
                     m_CaptchaAnswer.Text = String.Empty;

@@ -103,8 +103,8 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Translations
         /// <returns>Return true for success, otherwise false.</returns>
         public Boolean Init(ref Dictionary<String, String> a_TranslationDictionary)
         {
-            // Init fills the dictionary with keys only, one per resource line, each mapped to an
-            // empty string. The values are expected to be filled in by the caller before
+            // Init fills the dictionary from the resource's key=value lines; a line without "="
+            // is a key with an empty value. The caller may replace the values before
             // PrepareTranslations runs.
             SAInfrastructure.UnmanagedInterface.Log4cplus.DEBUG_LogMessage("Enter");
 
@@ -113,8 +113,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Translations
             StringReader pStringReader = null;
             String szLineToReadFromResourcePropertiesFile = null;
 
-            // A repeated line in the resource makes Add throw, which ends the load early and
-            // returns false. The keys read before the repeat stay in the new dictionary.
+            // A repeated key takes the value of its last line.
             try
             {
                 // Set the resource, add all of the parameters values from the resource
@@ -132,10 +131,10 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Translations
 
                         if (szLineToReadFromResourcePropertiesFile != null)
                         {
-                            // Each whole line becomes the key exactly as read, with nothing split
-                            // off. A line such as "cancel=Cancel" becomes that full key, not
-                            // "cancel".
-                            a_TranslationDictionary.Add(szLineToReadFromResourcePropertiesFile, String.Empty);
+                            // A line such as "cancel=Cancel" gives the key "cancel" and the
+                            // value "Cancel"; the value may itself hold "=".
+                            String[] arrKeyAndValue = szLineToReadFromResourcePropertiesFile.Split(new Char[] { '=' }, 2);
+                            a_TranslationDictionary[arrKeyAndValue[0].Trim()] = (arrKeyAndValue.Length > 1) ? arrKeyAndValue[1].Trim() : String.Empty;
                         }
                     } while (szLineToReadFromResourcePropertiesFile != null);
                 }
