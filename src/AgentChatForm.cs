@@ -12,8 +12,8 @@ namespace FenbeRex.SessionUtilities
     {
         #region - Private members -
         /// <summary>
-        /// This is the text of the button that was clicked. It stays null if the form closes any
-        /// other way.
+        /// This is the text of the button that was clicked in the current Show. It is null if the
+        /// form closes any other way.
         /// </summary>
         protected string m_ClientReplay;
         #endregion
@@ -35,6 +35,7 @@ namespace FenbeRex.SessionUtilities
         public void Show(ChatNotificationData a_ChatNotificationData)
         {
             Log4cplus.DEBUG_LogMessage("Enter");
+            m_ClientReplay = null;
             m_pictureBox.Image = global::FenbeRex.SessionUtilities.Properties.Resources.chat_invitation;
 
             // Left to right, accept goes on m_But2 (left) and deny on m_But1 (right, anchored to
@@ -83,6 +84,7 @@ namespace FenbeRex.SessionUtilities
         public void Show(RemoteControlNotificationData a_RemoteControlNotificationData)
         {
             Log4cplus.DEBUG_LogMessage("Enter");
+            m_ClientReplay = null;
             m_pictureBox.Image = global::FenbeRex.SessionUtilities.Properties.Resources.remote_control_message;
 
             if (!a_RemoteControlNotificationData.RTL)

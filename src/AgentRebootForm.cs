@@ -100,13 +100,13 @@ namespace FenbeRex.SessionUtilities
         private void AgentRebootForm_Load(object sender, EventArgs e)
         {
             Log4cplus.DEBUG_LogMessage("Enter");
-            // Resets the delay to 0 for a new display of the form.
-            m_fDurationValue = 0;
+            // Resets the delay to -1 (no reboot) for a new display of the form.
+            m_fDurationValue = -1;
             
 
 
             // Both steps must succeed before Reboot now is preselected. Otherwise no option is
-            // checked, and closing leaves the answer as DoNotReboot with the 0 set above.
+            // checked, and closing leaves the answer as DoNotReboot with the -1 set above.
             if (!BuildRemindValues())
             {
                 Log4cplus.ERROR_LogMessage(string.Format("Error: Failed to build Remind Values combox"));

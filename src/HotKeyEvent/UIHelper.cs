@@ -62,9 +62,9 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
 			Rectangle l_ScreenSize = Screen.PrimaryScreen.WorkingArea;
 
 			if (!CultureInfo.InstalledUICulture.TextInfo.IsRightToLeft)
-				a_Forms.Location = new Point(l_ScreenSize.Width - l_Size.Width, l_ScreenSize.Height - l_Size.Height);
+				a_Forms.Location = new Point(l_ScreenSize.Right - l_Size.Width, l_ScreenSize.Bottom - l_Size.Height);
 			else
-				a_Forms.Location = new Point(0, l_ScreenSize.Height - a_Forms.Height);
+				a_Forms.Location = new Point(l_ScreenSize.Left, l_ScreenSize.Bottom - a_Forms.Height);
 
 			// NOMOVE and NOSIZE make Windows ignore the position and size given here; the call
 			// only makes the window topmost.

@@ -114,8 +114,8 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
         {
           Log4cplus.DEBUG_LogMessage("Enter");
 
-          // Also called from the failed checksum path with null sender and args, which this
-          // handler never reads.
+          // Also called from the failed checksum and failed upload paths with null sender and
+          // args, which this handler never reads.
           OnTaskResult(eUploadResult.eRetake);
 
           Log4cplus.DEBUG_LogMessage("Leave");
@@ -137,7 +137,8 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
 
             if(m_UploadThread != null)
             {
-              if(m_UploadThread.ThreadState == System.Threading.ThreadState.Running)
+              // A thread blocked in I/O or in Invoke is alive but not Running.
+              if(m_UploadThread.IsAlive)
               {
                 // wait total of 1 second for the thread to stop
                 if(!m_UploadThread.Join(1000))
@@ -207,14 +208,17 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
           Error l_Error = new Error();
 
           m_RecordingManager = new RecordingManager();
-          // Failure is only logged; the result reported afterwards is eUploadcompleted either way.
+          // A failed upload sends the user back to record again, as a changed file does.
           if(m_RecordingManager.UploadFile(m_HotKeyEventNotificationData.VideoFileName, m_HotKeyEventNotificationData.ServerSessionID, UploadProgressCallback).Success == false)
           {
             Log4cplus.ERROR_LogMessage("Failed to upload file");
+            this.Invoke(new CloseDelegate(() => m_Retake_Click(null, null)));
           }
-
-          // Invoke runs CloseCallback on the UI thread and blocks this thread until it returns.
-          this.Invoke(new CloseDelegate(CloseCallback));
+          else
+          {
+            // Invoke runs CloseCallback on the UI thread and blocks this thread until it returns.
+            this.Invoke(new CloseDelegate(CloseCallback));
+          }
 
           Log4cplus.DEBUG_LogMessage("Leave");
         }

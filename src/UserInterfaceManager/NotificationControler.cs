@@ -403,6 +403,10 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
                         // response.
                         l_BroadcastForm.Show(l_NotificationImp.RebootSettingNotification);
 
+                        m_WinFromObject = null;
+
+                        l_BroadcastForm.Dispose();
+
                         l_NotificationImp.SuccessCallback(l_NotificationImp);
 
                         break;
@@ -426,6 +430,10 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
                         // The response is copied back before the callback, which reads
                         // ClientResponse.
                         l_NotificationImp.RebootSettingNotification.ClientResponse = l_RebootForm.ClientResponse;
+
+                        m_WinFromObject = null;
+
+                        l_RebootForm.Dispose();
 
                         l_NotificationImp.SuccessCallback(l_NotificationImp);
                         break;
@@ -1147,6 +1155,9 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
 
                 AgentHotkeyForm l_HotKeyForm=new AgentHotkeyForm();
 
+                // Kept in m_WinFromObject so that ForceClose can dismiss it.
+                m_WinFromObject = l_HotKeyForm;
+
                 l_HotKeyForm.init(l_NotificationImp.HotKeyEventData);
 
                 l_HotKeyForm.FormBorderStyle= System.Windows.Forms.FormBorderStyle.None;
@@ -1154,6 +1165,10 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
                 l_HotKeyForm.ShowInTaskbar=false;
 
                 l_HotKeyForm.ShowDialog();
+
+                m_WinFromObject = null;
+
+                l_HotKeyForm.Dispose();
             }
             catch (Exception ex)
             {
@@ -1192,6 +1207,10 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
                 // The loading form is kept in m_WinFromObject so that ForceClose can dismiss it.
                 // The modal call returns only when it closes.
                 m_WinFromObject.ShowDialog();
+
+                m_WinFromObject.Dispose();
+
+                m_WinFromObject = null;
             }
             catch (Exception ex)
             {
@@ -1370,6 +1389,11 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
             {
                 try
                 {
+                    if (l_TeamViewerQSProcess != null)
+                    {
+                        l_TeamViewerQSProcess.Dispose();
+                    }
+
                     // The quick-support executable at the given path is deleted after every launch
                     // attempt, whether it succeeded, failed or was never started, so each attended
                     // session needs a freshly supplied file. A failed delete is only logged and

@@ -93,6 +93,14 @@ namespace FenbeRex.SessionUtilities.Tests
             Find("m_StartRecodeCircleButton");
             Assert.False(Directory.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Uploads", m_szSession)));
 
+            // An upload that fails (a file stands where the session's folder goes) goes back there too.
+            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Uploads"));
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Uploads", m_szSession), "");
+            Click("m_StartRecodeCircleButton");
+            Click("m_StopButton");
+            Click("m_UpLoadPictureBox");
+            Find("m_StartRecodeCircleButton");
+
             // Closing the form during a recording still answers the agent.
             Click("m_StartRecodeCircleButton");
             Find("m_StopButton");
