@@ -114,7 +114,6 @@ namespace FenbeRex.SessionUtilities
             eExitCodes elRetVal = eExitCodes.eNoError;
           
             string sziCommandName = null;
-            int indexArgument = 0;
             try
             {
                 // With no arguments there is no command to run, and eNotHaveArguments is returned
@@ -126,8 +125,7 @@ namespace FenbeRex.SessionUtilities
                 }
 
 
-                indexArgument = 0;
-                sziCommandName = this.m_Args[indexArgument];
+                sziCommandName = this.m_Args[0];
 
                 Log4cplus.INFO_LogMessage(string.Format("Info:  Session utilities command: {0}", sziCommandName));
 
@@ -358,7 +356,7 @@ namespace FenbeRex.SessionUtilities
 
                 // The returned Process is not kept or waited on; success means only that the start
                 // call did not throw.
-                Process process = Process.Start(Info);
+                Process.Start(Info);
 
 
             }
@@ -390,8 +388,8 @@ namespace FenbeRex.SessionUtilities
           FenbeRex.SAInfrastructure.Error.Error loError = new FenbeRex.SAInfrastructure.Error.Error();
             bool blLock = false;
             eExitCodes elRetVal = eExitCodes.eNoError;
-            var loNamePipeUtil = (UnmanagedNamePipeUtility)null;
-            var loScreenLocked = (ScreenLockedWrapper)null;
+            UnmanagedNamePipeUtility loNamePipeUtil = null;
+            ScreenLockedWrapper loScreenLocked = null;
             string sziPipename = null;
             IntPtr hPipe = IntPtr.Zero;
             string sziLockMessage = null;
@@ -544,7 +542,6 @@ namespace FenbeRex.SessionUtilities
         protected bool SetFormIcon(Form a_pFrom)
         {
             Log4cplus.DEBUG_LogMessage("Enter");
-            FenbeRex.SAInfrastructure.Error.Error loError = new FenbeRex.SAInfrastructure.Error.Error();
             bool blRetVal = true;
             AgentConfig lo_AgentConfig = CSingleton<AgentConfig>.CreateInstance();
             Icon loNotificationIcon = null;
@@ -878,7 +875,7 @@ namespace FenbeRex.SessionUtilities
                 loNamePipeData = ((UnmanagedInterface.NamePipeDataObject.PatchManagementNamePipeDataObject)loBasedData);
 
                 // When Init or Start of the communication thread fails, the finally block still
-                // sends a result.
+                // hands the result to SendCompletionEvent, but only a running thread sends it.
                 loError = loHandleNamePipeCommunication.Init(loNamePipeCommunication, loPatchManagementOperationEngine);
                 if (!loError.Success)
                 {

@@ -10,8 +10,8 @@ namespace FenbeRex.SessionUtilities
 {
     /// <summary>
     /// Runs a worker thread that answers the agent over the named pipe until a stop is requested,
-    /// the agent sends an exit, or a pipe call fails. The type parameter is not used by the shown
-    /// members.
+    /// the agent sends an exit, or a pipe call fails. The type parameter is not used by any
+    /// member.
     /// </summary>
     class HandleNamePipeCommunicationThread<T> : IDisposable
     {
@@ -118,9 +118,9 @@ namespace FenbeRex.SessionUtilities
 
             TimeSpan l_tmpTS = TimeSpan.MinValue;
 
-            // Despite the name, each Join waits 10000 ms. The loop therefore logs progress about
-            // every ten seconds, up to the 120000 ms limit checked below.
-            Int32 l_iOneSecondWaitingTime = 10000;
+            // Each Join waits 10000 ms, so the loop logs progress about every ten seconds, up to
+            // the 120000 ms limit checked below.
+            Int32 l_iJoinWaitingTime = 10000;
 
             bool l_bRespondToCloseEvent = false;
             bool l_bExceedTimeout = false;
@@ -145,13 +145,13 @@ namespace FenbeRex.SessionUtilities
                     m_EventForSessionUtilitiesClose.Set();
                 }
                 
-                // Run clears m_bIsThreadOnLine itself once it has sent the exit reply, so a stop
+                // Run clears m_bIsThreadOnLine itself when it answers with the exit reply, so a stop
                 // that comes while it waits for the agent still ends with that reply.
                 Log4cplus.INFO_LogMessage(String.Format("Start waiting to \"name pipe\" communication thread until completed, Max waiting time is {0} minutes", 2));
                 l_szBeforeThreadWaitToClose = DateTime.Now;
                 do
                 {
-                    l_bRespondToCloseEvent = m_pWorkingThread.Join(l_iOneSecondWaitingTime);
+                    l_bRespondToCloseEvent = m_pWorkingThread.Join(l_iJoinWaitingTime);
 
                     if (l_bRespondToCloseEvent)
                     {
