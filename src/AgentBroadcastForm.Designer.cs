@@ -17,23 +17,23 @@ namespace FenbeRex.SessionUtilities
 
         private void InitializeComponent()
         {
-            this.button1 = new System.Windows.Forms.Button();
+            this.m_CloseButton = new System.Windows.Forms.Button();
             this.m_TypeIcon = new System.Windows.Forms.PictureBox();
             this.m_MessageBody = new System.Windows.Forms.RichTextBox();
-            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.m_pictureBox = new System.Windows.Forms.PictureBox();
             ((System.ComponentModel.ISupportInitialize)(this.m_TypeIcon)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.m_pictureBox)).BeginInit();
             this.SuspendLayout();
             // 
-            // button1
+            // m_CloseButton
             // 
-            this.button1.Location = new System.Drawing.Point(182, 222);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(87, 27);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "Close";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.m_CloseButton.Location = new System.Drawing.Point(182, 222);
+            this.m_CloseButton.Name = "m_CloseButton";
+            this.m_CloseButton.Size = new System.Drawing.Size(87, 27);
+            this.m_CloseButton.TabIndex = 1;
+            this.m_CloseButton.Text = "Close";
+            this.m_CloseButton.UseVisualStyleBackColor = true;
+            this.m_CloseButton.Click += new System.EventHandler(this.m_CloseButton_Click);
             // 
             // m_TypeIcon
             // 
@@ -56,15 +56,15 @@ namespace FenbeRex.SessionUtilities
             this.m_MessageBody.TabIndex = 3;
             this.m_MessageBody.Text = "";
             // 
-            // pictureBox1
+            // m_pictureBox
             // 
-            this.pictureBox1.Image = global::FenbeRex.SessionUtilities.Properties.Resources.broadcast_message;
-            this.pictureBox1.Location = new System.Drawing.Point(0, 1);
-            this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new System.Drawing.Size(471, 57);
-            this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
-            this.pictureBox1.TabIndex = 4;
-            this.pictureBox1.TabStop = false;
+            this.m_pictureBox.Image = global::FenbeRex.SessionUtilities.Properties.Resources.broadcast_message;
+            this.m_pictureBox.Location = new System.Drawing.Point(0, 1);
+            this.m_pictureBox.Name = "m_pictureBox";
+            this.m_pictureBox.Size = new System.Drawing.Size(471, 57);
+            this.m_pictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.m_pictureBox.TabIndex = 4;
+            this.m_pictureBox.TabStop = false;
             // 
             // AgentBroadcastForm
             // 
@@ -72,10 +72,10 @@ namespace FenbeRex.SessionUtilities
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.SystemColors.ControlLight;
             this.ClientSize = new System.Drawing.Size(471, 261);
-            this.Controls.Add(this.pictureBox1);
+            this.Controls.Add(this.m_pictureBox);
             this.Controls.Add(this.m_MessageBody);
             this.Controls.Add(this.m_TypeIcon);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.m_CloseButton);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -83,16 +83,16 @@ namespace FenbeRex.SessionUtilities
             this.Text = "AgentBroadcastForm";
             this.Load += new System.EventHandler(this.AgentBroadcastForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.m_TypeIcon)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.m_pictureBox)).EndInit();
             this.ResumeLayout(false);
 
         }
 
         #endregion
 
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button m_CloseButton;
         private System.Windows.Forms.PictureBox m_TypeIcon;
         private System.Windows.Forms.RichTextBox m_MessageBody;
-        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.PictureBox m_pictureBox;
     }
 }

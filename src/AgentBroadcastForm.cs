@@ -32,7 +32,7 @@ namespace FenbeRex.SessionUtilities
             /// Closes the form and records that the user answered. A reboot notice always gets
             /// DontBotherString as its response, whatever the button's text.
             /// </summary>
-            private void button1_Click(object sender, EventArgs e)
+            private void m_CloseButton_Click(object sender, EventArgs e)
             {
                 Log4cplus.DEBUG_LogMessage("Enter");
                 if (m_NonInteractiveNotificationData != null)
@@ -105,7 +105,7 @@ namespace FenbeRex.SessionUtilities
                     this.Text = a_NonInteractiveNotificationData.MessageHeader;
                 }
                 // The button text is always replaced, even when ButtonValue is empty.
-                this.button1.Text = a_NonInteractiveNotificationData.ButtonValue;
+                this.m_CloseButton.Text = a_NonInteractiveNotificationData.ButtonValue;
 
                 this.BringToFront();
                 this.Focus();
@@ -145,7 +145,7 @@ namespace FenbeRex.SessionUtilities
                 {
                     this.Text = a_RebootSettingNotificationData.RebootFormVaues.MessageHeaderStr;
                 }
-                this.button1.Text = a_RebootSettingNotificationData.RebootFormVaues.CloseString;
+                this.m_CloseButton.Text = a_RebootSettingNotificationData.RebootFormVaues.CloseString;
 
                 this.BringToFront();
                 this.Focus();
@@ -156,7 +156,7 @@ namespace FenbeRex.SessionUtilities
 
             public void SetButtonValue(string a_szButtonValue)
             {
-                this.button1.Text = a_szButtonValue;
+                this.m_CloseButton.Text = a_szButtonValue;
             }
 
             #region - Event handlers -

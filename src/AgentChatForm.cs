@@ -129,17 +129,17 @@ namespace FenbeRex.SessionUtilities
         protected void SetTextInButten(Button a_oButten, string a_string)
         {
             Log4cplus.DEBUG_LogMessage("Enter");
-            Size s = TextRenderer.MeasureText(a_string, a_oButten.Font);
+            Size textSize = TextRenderer.MeasureText(a_string, a_oButten.Font);
             int newHeight = a_oButten.Bounds.Height;
             int newWidth = a_oButten.Bounds.Width;
-            if (newWidth < s.Width)
+            if (newWidth < textSize.Width)
             {
-                newWidth = s.Width + 2;
+                newWidth = textSize.Width + 2;
             }
 
-            if (newHeight < s.Height)
+            if (newHeight < textSize.Height)
             {
-                newHeight = s.Height + 2;
+                newHeight = textSize.Height + 2;
             }
 
             a_oButten.SetBounds(a_oButten.Bounds.X, a_oButten.Bounds.Y, newWidth, newHeight);
@@ -149,15 +149,15 @@ namespace FenbeRex.SessionUtilities
 
         protected void SetButtenPosition()
         {
-            Rectangle t = this.Bounds;
-            Rectangle t1 = m_But2.Bounds;
+            Rectangle formBounds = this.Bounds;
+            Rectangle buttonBounds = m_But2.Bounds;
             int newX = 0;
             int gap = 30;
-            newX = t.X + gap;
-            m_But2.SetBounds(newX, t1.Y, t1.Width, t1.Height);
-            t1 = m_But1.Bounds;
-            newX = t.Width + t.X - (t1.Width + gap);
-            m_But1.SetBounds(newX, t1.Y, t1.Width, t1.Height);
+            newX = formBounds.X + gap;
+            m_But2.SetBounds(newX, buttonBounds.Y, buttonBounds.Width, buttonBounds.Height);
+            buttonBounds = m_But1.Bounds;
+            newX = formBounds.Width + formBounds.X - (buttonBounds.Width + gap);
+            m_But1.SetBounds(newX, buttonBounds.Y, buttonBounds.Width, buttonBounds.Height);
 
         }
 
@@ -187,8 +187,7 @@ namespace FenbeRex.SessionUtilities
             Log4cplus.DEBUG_LogMessage("Enter");
             try
             {
-                Button tmpButten = (Button)sender;
-                m_ClientReplay = tmpButten.Text;
+                m_ClientReplay = ((Button)sender).Text;
             }
             catch (Exception ex)
             {
@@ -204,8 +203,7 @@ namespace FenbeRex.SessionUtilities
             Log4cplus.DEBUG_LogMessage("Enter");
             try
             {
-                Button tmpButten = (Button)sender;
-                m_ClientReplay = tmpButten.Text;
+                m_ClientReplay = ((Button)sender).Text;
             }
             catch (Exception ex)
             {

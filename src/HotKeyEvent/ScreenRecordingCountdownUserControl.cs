@@ -121,9 +121,9 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
 				m_HotKeyEventNotificationData.VideoFileName = Path.Combine(Path.GetTempPath(), l_FilePath);
 
 				
-				// StopReadingCallback may arrive on any thread; it marshals back to the UI thread
+				// StopRecordingCallback may arrive on any thread; it marshals back to the UI thread
 				// itself.
-				m_RecordingManager.Start(m_HotKeyEventNotificationData.VideoFileName, m_HotKeyEventNotificationData.EncodedName, m_HotKeyEventNotificationData.Bitrate, StopReadingCallback);
+				m_RecordingManager.Start(m_HotKeyEventNotificationData.VideoFileName, m_HotKeyEventNotificationData.EncodedName, m_HotKeyEventNotificationData.Bitrate, StopRecordingCallback);
 
 				m_CountdownLabel.Text = m_HotKeyEventNotificationData.StringsToDisply.StopRecording;
 				m_StopRecordingLabel.Text = m_HotKeyEventNotificationData.StringsToDisply.StopRecording;
@@ -221,7 +221,7 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
 
 		protected delegate void StopRenderDelegate();
 
-		protected void StopReadingCallback()
+		protected void StopRecordingCallback()
 		{
 			Invoke(new StopRenderDelegate(StopRenderAndExit));
 		}

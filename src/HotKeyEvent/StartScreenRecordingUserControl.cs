@@ -119,7 +119,7 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
 		}
 
 
-		private void m_StartRecodePictureBox_MouseEnter(object sender, EventArgs e)
+		private void m_StartRecodeCircleButton_MouseEnter(object sender, EventArgs e)
 		{
 			m_StartRecodeCircleButton.BackColor = Color.FromArgb(168, 27, 61);
 		}
@@ -127,7 +127,7 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
 		/// <summary>
 		/// Restores the designer's back color.
 		/// </summary>
-		private void m_StartRecodePictureBox_MouseLeave(object sender, EventArgs e)
+		private void m_StartRecodeCircleButton_MouseLeave(object sender, EventArgs e)
 		{
 			m_StartRecodeCircleButton.BackColor = Color.FromArgb(212, 38, 65);
 		}
@@ -220,8 +220,8 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
 			this.m_StartRecodeCircleButton.TabStop = false;
 			this.m_StartRecodeCircleButton.UseVisualStyleBackColor = false;
 			this.m_StartRecodeCircleButton.Click += new System.EventHandler(this.m_StartRecordButton_Click);
-			this.m_StartRecodeCircleButton.MouseEnter += new System.EventHandler(this.m_StartRecodePictureBox_MouseEnter);
-			this.m_StartRecodeCircleButton.MouseLeave += new System.EventHandler(this.m_StartRecodePictureBox_MouseLeave);
+			this.m_StartRecodeCircleButton.MouseEnter += new System.EventHandler(this.m_StartRecodeCircleButton_MouseEnter);
+			this.m_StartRecodeCircleButton.MouseLeave += new System.EventHandler(this.m_StartRecodeCircleButton_MouseLeave);
 			// 
 			// StartScreenRecordingUserControl
 			// 

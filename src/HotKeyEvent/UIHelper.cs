@@ -59,12 +59,12 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
 			// Adding the margin keeps the form that far from the working-area edge; the
 			// right-to-left branch leaves the margin out.
 			Size l_Size = a_Forms.Size + a_Forms.Margin.Size;
-			Rectangle l_ScreenSize = Screen.PrimaryScreen.WorkingArea;
+			Rectangle l_WorkingArea = Screen.PrimaryScreen.WorkingArea;
 
 			if (!CultureInfo.InstalledUICulture.TextInfo.IsRightToLeft)
-				a_Forms.Location = new Point(l_ScreenSize.Right - l_Size.Width, l_ScreenSize.Bottom - l_Size.Height);
+				a_Forms.Location = new Point(l_WorkingArea.Right - l_Size.Width, l_WorkingArea.Bottom - l_Size.Height);
 			else
-				a_Forms.Location = new Point(l_ScreenSize.Left, l_ScreenSize.Bottom - a_Forms.Height);
+				a_Forms.Location = new Point(l_WorkingArea.Left, l_WorkingArea.Bottom - a_Forms.Height);
 
 			// NOMOVE and NOSIZE make Windows ignore the position and size given here; the call
 			// only makes the window topmost.

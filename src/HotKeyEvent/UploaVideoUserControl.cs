@@ -169,7 +169,7 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
           // recording, and the user is sent to retake.
           if(SystemTools.ValidatedMd5(m_HotKeyEventNotificationData.VideoFileName, m_HotKeyEventNotificationData.MD5Sgnature) == false)
           {
-            MessageBox.Show(this, (string)m_HotKeyEventNotificationData.StringsToDisply.FileCorruptedError, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(this, m_HotKeyEventNotificationData.StringsToDisply.FileCorruptedError, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             m_Retake_Click(null, null);
           }
@@ -190,7 +190,7 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
             // The spinner takes the upload icon's place; its designer size is 0x0, so it needs an
             // explicit size to show.
             m_ProgressBar.Location = m_UpLoadPictureBox.Location;
-            m_ProgressBar.Size = new Size(84, 84);
+            m_ProgressBar.Size = new Size(UIHelper.ProgressSpinnerSize, UIHelper.ProgressSpinnerSize);
             m_ProgressBar.Anchor = System.Windows.Forms.AnchorStyles.Top;
 
             // The upload runs off the UI thread so the screen keeps drawing the spinner.
@@ -204,8 +204,6 @@ namespace FenbeRex.SessionUtilities.HotKeyEvent
         protected void Run()
         {
           Log4cplus.DEBUG_LogMessage("Enter");
-
-          Error l_Error = new Error();
 
           m_RecordingManager = new RecordingManager();
           // A failed upload sends the user back to record again, as a changed file does.

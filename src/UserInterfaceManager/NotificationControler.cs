@@ -399,8 +399,8 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
 
                         SetFormIcon(l_BroadcastForm);
 
-                        // The classic layout reuses the broadcast form and records no client
-                        // response.
+                        // The classic layout reuses the broadcast form, which sets the client
+                        // response itself.
                         l_BroadcastForm.Show(l_NotificationImp.RebootSettingNotification);
 
                         m_WinFromObject = null;
@@ -457,8 +457,6 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
         protected bool SetFormIcon(Form a_pFrom)
         {
             Log4cplus.DEBUG_LogMessage("Enter");
-
-            Error l_Error = new Error();
 
             bool l_isSuccess = true;
 
@@ -669,8 +667,6 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
         {
             Log4cplus.DEBUG_LogMessage("Enter");
 
-            Error l_Error = new Error();
-
             bool l_isSuccess = true;
 
             string l_ShortcutPath = null;
@@ -843,13 +839,13 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
         /// </summary>
         /// <param name="a_UserReply">The user reply</param>
         /// <param name="a_NotificationImp">The  notification details</param>
-        /// <returns>true for success otherwise false</returns>
+        /// <returns>true when the form takes over the reply, otherwise false</returns>
         protected bool DisplayInWinFormModeIfNeeded(string a_UserReply,
                                                     NotificationImp a_NotificationImp)
         {
             Log4cplus.DEBUG_LogMessage("Enter");
 
-            bool l_IsDisplayToast = false;
+            bool l_IsDisplayWinForm = false;
 
             try
             {
@@ -864,7 +860,7 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
                     // form shows the same notification.
                     m_ThreadWorkerForUI.RunWorkerAsync();
 
-                    l_IsDisplayToast = true;
+                    l_IsDisplayWinForm = true;
                 }
             }
             catch (Exception ex)
@@ -876,7 +872,7 @@ namespace FenbeRex.SessionUtilities.UserInterfaceManager
 
             // True means the form has taken over the reply. False means the caller must record the
             // toast reply itself.
-            return l_IsDisplayToast;
+            return l_IsDisplayWinForm;
         }
 
         /// <summary>

@@ -138,8 +138,8 @@ namespace FenbeRex.SessionUtilities.Tests
 
             AgentBroadcastForm l_Form = l_Agent.Form<AgentBroadcastForm>();
             Assert.Equal("Maintenance tonight", l_Form.Text);
-            Assert.Equal("OK", l_Form.Controls.Find("button1", true)[0].Text);
-            Agent.Click(l_Form, "button1");
+            Assert.Equal("OK", l_Form.Controls.Find("m_CloseButton", true)[0].Text);
+            Agent.Click(l_Form, "m_CloseButton");
 
             Assert.True(l_Agent.Answer(1).BroadcastNotification.UserResponded);
             Assert.Equal(0, l_Agent.Close());
@@ -189,7 +189,7 @@ namespace FenbeRex.SessionUtilities.Tests
 
             AgentBroadcastForm l_Form = l_Agent.Form<AgentBroadcastForm>();
             Assert.Equal("Restart needed", l_Form.Text);
-            Agent.Click(l_Form, "button1");
+            Agent.Click(l_Form, "m_CloseButton");
 
             Assert.Equal("DontBother", l_Agent.Answer(1).RebootSettingNotification.ClientResponse);
             Assert.Equal(0, l_Agent.Close());
@@ -276,7 +276,7 @@ namespace FenbeRex.SessionUtilities.Tests
             Assert.False(l_Agent.Answer(1).BroadcastNotification.UserResponded);
             AgentBroadcastForm l_Second = l_Agent.Form<AgentBroadcastForm>(f => f.Text == "Second");
             Assert.False(l_First.Visible);
-            Agent.Click(l_Second, "button1");
+            Agent.Click(l_Second, "m_CloseButton");
             Assert.True(l_Agent.Answer(2).BroadcastNotification.UserResponded);
 
             // The same holds for the reboot prompt's own window.
@@ -284,7 +284,7 @@ namespace FenbeRex.SessionUtilities.Tests
             AgentRebootForm l_Reboot = l_Agent.Form<AgentRebootForm>();
             l_Agent.Send(4, eNotificationTypes.eNotificationType_RebootDialog, Reboot(RebootFormLayout.RebootLayout.RebootLayout, "Classic"));
             Assert.Null(l_Agent.Answer(3).RebootSettingNotification.ClientResponse);
-            Agent.Click(l_Agent.Form<AgentBroadcastForm>(f => f.Text == "Classic"), "button1");
+            Agent.Click(l_Agent.Form<AgentBroadcastForm>(f => f.Text == "Classic"), "m_CloseButton");
             Assert.Equal("DontBother", l_Agent.Answer(4).RebootSettingNotification.ClientResponse);
             Assert.False(l_Reboot.Visible);
 
@@ -302,7 +302,7 @@ namespace FenbeRex.SessionUtilities.Tests
             for (int t = 0; t < 50 && !l_Agent.NewLog().Contains("same key"); t++) Thread.Sleep(100);
             Assert.Contains("same key", l_Agent.NewLog());
             Assert.Empty(Jobs.OpenForms().OfType<AgentChatForm>().Where(f => f.Visible));
-            Agent.Click(l_Form, "button1");
+            Agent.Click(l_Form, "m_CloseButton");
             Assert.True(l_Agent.Answer(1).BroadcastNotification.UserResponded);
             Assert.Equal(0, l_Agent.Close());
         }
