@@ -23,7 +23,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
 
         protected PasswordServicesMainForm      m_MainForm;
         protected MainMenuForm                  m_pMainMenuForm;
-        protected PasswordServicesStepFram      m_pUserIdentificationForm;
+        protected PasswordServicesStepFram      m_pPasswordServicesStepFram;
 
         protected ICommunicationComponent       m_pICommunicationComponent;
         protected Thread                        m_TasksThread;
@@ -597,8 +597,8 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
         }
         
         /// <summary>
-        /// Cancel discards the current wizard page. The error text from BuildMainMenuForm is only
-        /// logged here.
+        /// Cancel discards the current wizard page. The error text from BuildMainMenuForm is not
+        /// shown; it is logged where it is made.
         /// </summary>
         protected bool ResetToMainMenu(BaseFormsCommands a_pBaseFormsCommands)
         {
@@ -674,13 +674,13 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
                     {
                         pStepTranslation.IdentificationFromTranslation.DomainsList  = arrDomainsList;
 
-                        m_pUserIdentificationForm               = new PasswordServicesStepFram();
-                        m_pUserIdentificationForm.Dock          = DockStyle.Fill;
+                        m_pPasswordServicesStepFram               = new PasswordServicesStepFram();
+                        m_pPasswordServicesStepFram.Dock          = DockStyle.Fill;
                         
-                        m_pUserIdentificationForm.Init(this);
-                        m_pUserIdentificationForm.SetStringsData(pStepTranslation);
+                        m_pPasswordServicesStepFram.Init(this);
+                        m_pPasswordServicesStepFram.SetStringsData(pStepTranslation);
 
-                        m_MainForm.ReplaceSubFrom(m_pUserIdentificationForm);
+                        m_MainForm.ReplaceSubFrom(m_pPasswordServicesStepFram);
                     }
                 }
             }
@@ -819,7 +819,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
                         {
                             pStepTranslation.ProgressFromTranslation.CurrentSetp    = 2;
 
-                            m_pUserIdentificationForm.LoadNextStep(pStepTranslation);
+                            m_pPasswordServicesStepFram.LoadNextStep(pStepTranslation);
                         }
                     }
                 }
@@ -894,7 +894,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
                         }
                         else
                         {
-                            m_pUserIdentificationForm.LoadNextStep(pStepTranslation);
+                            m_pPasswordServicesStepFram.LoadNextStep(pStepTranslation);
                         }
                     }
                     else
@@ -904,7 +904,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
                         pStepTranslation.SuccessFromTranslation.SuccessTranslation
                                                                         = pCom_Out.PasswordServiceJsonObject.actionMessage;
 
-                        m_pUserIdentificationForm.LoadNextStep(pStepTranslation);
+                        m_pPasswordServicesStepFram.LoadNextStep(pStepTranslation);
                     }
                 }
             }
@@ -964,7 +964,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
                     pStepTranslation.SuccessFromTranslation.SuccessTranslation
                                                                                 = pCom_Out.PasswordServiceJsonObject.actionMessage;
 
-                    m_pUserIdentificationForm.LoadNextStep(pStepTranslation);
+                    m_pPasswordServicesStepFram.LoadNextStep(pStepTranslation);
                 }
             }
             catch (Exception e)

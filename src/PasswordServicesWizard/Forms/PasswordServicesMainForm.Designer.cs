@@ -33,7 +33,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             this.m_headerFloatingPanel = new System.Windows.Forms.FlowLayoutPanel();
             this.m_pictureBox = new System.Windows.Forms.PictureBox();
             this.m_ReplaceControl = new System.Windows.Forms.Panel();
-            this.passwordServicesStepFram1 = new FenbeRex.SessionUtilities.PasswordServicesWizard.Forms.PasswordServicesStepFram();
+            this.m_PasswordServicesStepFram = new FenbeRex.SessionUtilities.PasswordServicesWizard.Forms.PasswordServicesStepFram();
             this.m_tableLayoutPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.m_Closebutton)).BeginInit();
             this.m_headerFloatingPanel.SuspendLayout();
@@ -72,7 +72,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             this.m_Closebutton.TabIndex = 0;
             this.m_Closebutton.TabStop = false;
             this.m_Closebutton.Text = "Close";
-            this.m_Closebutton.Click += new System.EventHandler(this.button1_Click);
+            this.m_Closebutton.Click += new System.EventHandler(this.m_Closebutton_Click);
             // 
             // m_headerFloatingPanel
             // 
@@ -101,25 +101,25 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             // 
             this.m_ReplaceControl.AutoSize = true;
             this.m_ReplaceControl.BackColor = System.Drawing.Color.White;
-            this.m_ReplaceControl.Controls.Add(this.passwordServicesStepFram1);
+            this.m_ReplaceControl.Controls.Add(this.m_PasswordServicesStepFram);
             this.m_ReplaceControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_ReplaceControl.Location = new System.Drawing.Point(0, 57);
             this.m_ReplaceControl.Name = "m_ReplaceControl";
             this.m_ReplaceControl.Size = new System.Drawing.Size(784, 505);
             this.m_ReplaceControl.TabIndex = 1;
             // 
-            // passwordServicesStepFram1
+            // m_PasswordServicesStepFram
             // 
-            this.passwordServicesStepFram1.AutoSize = true;
-            this.passwordServicesStepFram1.AutoValidate = System.Windows.Forms.AutoValidate.EnableAllowFocusChange;
-            this.passwordServicesStepFram1.BackColor = System.Drawing.Color.Coral;
-            this.passwordServicesStepFram1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.passwordServicesStepFram1.Location = new System.Drawing.Point(0, 0);
-            this.passwordServicesStepFram1.Margin = new System.Windows.Forms.Padding(0, 3, 3, 3);
-            this.passwordServicesStepFram1.MinimumSize = new System.Drawing.Size(780, 501);
-            this.passwordServicesStepFram1.Name = "passwordServicesStepFram1";
-            this.passwordServicesStepFram1.Size = new System.Drawing.Size(784, 505);
-            this.passwordServicesStepFram1.TabIndex = 0;
+            this.m_PasswordServicesStepFram.AutoSize = true;
+            this.m_PasswordServicesStepFram.AutoValidate = System.Windows.Forms.AutoValidate.EnableAllowFocusChange;
+            this.m_PasswordServicesStepFram.BackColor = System.Drawing.Color.Coral;
+            this.m_PasswordServicesStepFram.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_PasswordServicesStepFram.Location = new System.Drawing.Point(0, 0);
+            this.m_PasswordServicesStepFram.Margin = new System.Windows.Forms.Padding(0, 3, 3, 3);
+            this.m_PasswordServicesStepFram.MinimumSize = new System.Drawing.Size(780, 501);
+            this.m_PasswordServicesStepFram.Name = "m_PasswordServicesStepFram";
+            this.m_PasswordServicesStepFram.Size = new System.Drawing.Size(784, 505);
+            this.m_PasswordServicesStepFram.TabIndex = 0;
             // 
             // PasswordServicesMainForm
             // 
@@ -152,6 +152,6 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
         public System.Windows.Forms.Panel m_ReplaceControl;
         private System.Windows.Forms.FlowLayoutPanel m_headerFloatingPanel;
         private System.Windows.Forms.PictureBox m_pictureBox;
-        private PasswordServicesStepFram passwordServicesStepFram1;
+        private PasswordServicesStepFram m_PasswordServicesStepFram;
     }
 }

@@ -27,9 +27,9 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
         }
 
         /// <summary>
-        /// Close user control when user clicks on close
+        /// Close the form when the user clicks the close icon
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void m_Closebutton_Click(object sender, EventArgs e)
         {
             this.m_bIsBeenClose = true;
             Close();
@@ -100,7 +100,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             a_pNewForm.Show();
         }
 
-        private void passwordServicesStepFram1_Load(object sender, EventArgs e)
+        private void m_PasswordServicesStepFram_Load(object sender, EventArgs e)
         {
 
         }

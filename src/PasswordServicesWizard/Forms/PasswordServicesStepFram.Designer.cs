@@ -32,14 +32,14 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
         private void InitializeComponent()
         {
             this.m_FlowLayoutPanel = new System.Windows.Forms.FlowLayoutPanel();
-            this.m_UserControlFlowLayoutPanel = new System.Windows.Forms.Panel();
+            this.m_UserControlPanel = new System.Windows.Forms.Panel();
             this.m_UnderlinePictureBox = new System.Windows.Forms.PictureBox();
             this.m_ErrorTableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.m_ButtonsFlowLayoutPanel = new System.Windows.Forms.FlowLayoutPanel();
             this.m_CancelButton = new System.Windows.Forms.Button();
             this.m_ContinueButton = new System.Windows.Forms.Button();
             this.m_MainTbleLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
-            this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
+            this.m_IconFlowLayoutPanel = new System.Windows.Forms.FlowLayoutPanel();
             this.m_PictureBox = new System.Windows.Forms.PictureBox();
             this.m_PasswordServiceProgressUserControl = new FenbeRex.SessionUtilities.PasswordServicesWizard.Forms.PasswordServiceProgressUserControl();
             this.m_ErrorUserControl = new FenbeRex.SessionUtilities.PasswordServicesWizard.Forms.ErrorUserControl();
@@ -47,7 +47,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             ((System.ComponentModel.ISupportInitialize)(this.m_UnderlinePictureBox)).BeginInit();
             this.m_ButtonsFlowLayoutPanel.SuspendLayout();
             this.m_MainTbleLayoutPanel.SuspendLayout();
-            this.flowLayoutPanel1.SuspendLayout();
+            this.m_IconFlowLayoutPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.m_PictureBox)).BeginInit();
             this.SuspendLayout();
             // 
@@ -58,7 +58,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             this.m_FlowLayoutPanel.BackColor = System.Drawing.Color.White;
             this.m_FlowLayoutPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.m_FlowLayoutPanel.Controls.Add(this.m_PasswordServiceProgressUserControl);
-            this.m_FlowLayoutPanel.Controls.Add(this.m_UserControlFlowLayoutPanel);
+            this.m_FlowLayoutPanel.Controls.Add(this.m_UserControlPanel);
             this.m_FlowLayoutPanel.Controls.Add(this.m_UnderlinePictureBox);
             this.m_FlowLayoutPanel.Controls.Add(this.m_ErrorTableLayoutPanel);
             this.m_FlowLayoutPanel.Controls.Add(this.m_ErrorUserControl);
@@ -73,16 +73,16 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             this.m_FlowLayoutPanel.WrapContents = false;
             this.m_FlowLayoutPanel.Resize += new System.EventHandler(this.m_FlowLayoutPanel_Resize);
             // 
-            // m_UserControlFlowLayoutPanel
+            // m_UserControlPanel
             // 
-            this.m_UserControlFlowLayoutPanel.BackColor = System.Drawing.Color.White;
-            this.m_UserControlFlowLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.m_UserControlFlowLayoutPanel.Location = new System.Drawing.Point(0, 58);
-            this.m_UserControlFlowLayoutPanel.Margin = new System.Windows.Forms.Padding(0);
-            this.m_UserControlFlowLayoutPanel.Name = "m_UserControlFlowLayoutPanel";
-            this.m_UserControlFlowLayoutPanel.Size = new System.Drawing.Size(224, 200);
-            this.m_UserControlFlowLayoutPanel.TabIndex = 4;
-            this.m_UserControlFlowLayoutPanel.TabStop = true;
+            this.m_UserControlPanel.BackColor = System.Drawing.Color.White;
+            this.m_UserControlPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_UserControlPanel.Location = new System.Drawing.Point(0, 58);
+            this.m_UserControlPanel.Margin = new System.Windows.Forms.Padding(0);
+            this.m_UserControlPanel.Name = "m_UserControlPanel";
+            this.m_UserControlPanel.Size = new System.Drawing.Size(224, 200);
+            this.m_UserControlPanel.TabIndex = 4;
+            this.m_UserControlPanel.TabStop = true;
             // 
             // m_UnderlinePictureBox
             // 
@@ -165,7 +165,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             this.m_MainTbleLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_MainTbleLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.m_MainTbleLayoutPanel.Controls.Add(this.m_FlowLayoutPanel, 0, 0);
-            this.m_MainTbleLayoutPanel.Controls.Add(this.flowLayoutPanel1, 0, 0);
+            this.m_MainTbleLayoutPanel.Controls.Add(this.m_IconFlowLayoutPanel, 0, 0);
             this.m_MainTbleLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_MainTbleLayoutPanel.Location = new System.Drawing.Point(0, 0);
             this.m_MainTbleLayoutPanel.Name = "m_MainTbleLayoutPanel";
@@ -175,13 +175,13 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             this.m_MainTbleLayoutPanel.Size = new System.Drawing.Size(912, 501);
             this.m_MainTbleLayoutPanel.TabIndex = 1;
             // 
-            // flowLayoutPanel1
+            // m_IconFlowLayoutPanel
             // 
-            this.flowLayoutPanel1.Controls.Add(this.m_PictureBox);
-            this.flowLayoutPanel1.Location = new System.Drawing.Point(3, 3);
-            this.flowLayoutPanel1.Name = "flowLayoutPanel1";
-            this.flowLayoutPanel1.Size = new System.Drawing.Size(95, 165);
-            this.flowLayoutPanel1.TabIndex = 1;
+            this.m_IconFlowLayoutPanel.Controls.Add(this.m_PictureBox);
+            this.m_IconFlowLayoutPanel.Location = new System.Drawing.Point(3, 3);
+            this.m_IconFlowLayoutPanel.Name = "m_IconFlowLayoutPanel";
+            this.m_IconFlowLayoutPanel.Size = new System.Drawing.Size(95, 165);
+            this.m_IconFlowLayoutPanel.TabIndex = 1;
             // 
             // m_PictureBox
             // 
@@ -228,7 +228,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             this.MinimumSize = new System.Drawing.Size(780, 501);
             this.Name = "PasswordServicesStepFram";
             this.Size = new System.Drawing.Size(912, 501);
-            this.Load += new System.EventHandler(this.UserIdentificationForm_Load);
+            this.Load += new System.EventHandler(this.PasswordServicesStepFram_Load);
             this.Resize += new System.EventHandler(this.PasswordServicesStepFram_Resize);
             this.m_FlowLayoutPanel.ResumeLayout(false);
             this.m_FlowLayoutPanel.PerformLayout();
@@ -236,8 +236,8 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             this.m_ButtonsFlowLayoutPanel.ResumeLayout(false);
             this.m_MainTbleLayoutPanel.ResumeLayout(false);
             this.m_MainTbleLayoutPanel.PerformLayout();
-            this.flowLayoutPanel1.ResumeLayout(false);
-            this.flowLayoutPanel1.PerformLayout();
+            this.m_IconFlowLayoutPanel.ResumeLayout(false);
+            this.m_IconFlowLayoutPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.m_PictureBox)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -254,8 +254,8 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
         private PasswordServiceProgressUserControl m_PasswordServiceProgressUserControl;
         private TableLayoutPanel m_MainTbleLayoutPanel;
         private PictureBox m_PictureBox;
-        private FlowLayoutPanel flowLayoutPanel1;
-        private Panel m_UserControlFlowLayoutPanel;
+        private FlowLayoutPanel m_IconFlowLayoutPanel;
+        private Panel m_UserControlPanel;
         private TableLayoutPanel m_ErrorTableLayoutPanel;
         private ErrorUserControl m_ErrorUserControl;
         private PictureBox m_UnderlinePictureBox;

@@ -7,12 +7,12 @@ using FenbeRex.SessionUtilities.Properties;
 
 namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
 {
+    /// <summary>
+    /// Hosts one step control at a time inside m_UserControlPanel, plus the progress
+    /// bar, error panel and a loading overlay that covers the frame while a step runs.
+    /// </summary>
     internal partial class PasswordServicesStepFram : UserControl, IPasswordServicesForm
     {
-        /// <summary>
-        /// Hosts one step control at a time inside m_UserControlFlowLayoutPanel, plus the progress
-        /// bar, error panel and a loading overlay that covers the frame while a step runs.
-        /// </summary>
         private PasswordServicesWizardManager m_pPasswordServicesWizardManager;
         private StepFreamFromTranslation m_pStepFreamFromTranslation;
         private IPasswordServicesForm m_pIPasswordServicesForm;
@@ -88,7 +88,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
 
         #region On StepFram Form Events Implementation
 
-        protected void UserIdentificationForm_Load(object sender, EventArgs e)
+        protected void PasswordServicesStepFram_Load(object sender, EventArgs e)
         {
             // Fallback when Load runs before SetStringsData: step 1 of 3, left-to-right.
             if (m_pStepFreamFromTranslation == null)
@@ -114,7 +114,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             m_pIPasswordServicesForm = new UserIdentificationUserControl();
             m_pIPasswordServicesForm.Init(m_pPasswordServicesWizardManager);
             m_pIPasswordServicesForm.SetStringsData(m_pStepFreamFromTranslation);
-            m_UserControlFlowLayoutPanel.AutoSize = true;
+            m_UserControlPanel.AutoSize = true;
             LoadStepUserControl(m_pIPasswordServicesForm);
         }
 
@@ -125,15 +125,15 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
         protected void LoadStepUserControl(IPasswordServicesForm a_pIPasswordServicesForm)
         {
             // Removes and disposes the previous step so only the new step control is hosted.
-            while (m_UserControlFlowLayoutPanel.Controls.Count > 0)
+            while (m_UserControlPanel.Controls.Count > 0)
             {
-                m_UserControlFlowLayoutPanel.Controls[0].Dispose();
+                m_UserControlPanel.Controls[0].Dispose();
             }
             UserControl o_UserControl = (UserControl)a_pIPasswordServicesForm;
             o_UserControl.AutoSize = true;
             o_UserControl.Dock = DockStyle.Fill;
             o_UserControl.Show();
-            m_UserControlFlowLayoutPanel.Controls.Add(o_UserControl);
+            m_UserControlPanel.Controls.Add(o_UserControl);
             // Reapplies margins and the progress line width for the new step; the handler ignores
             // sender and args, so null is fine.
             PasswordServicesStepFram_Resize(null, null);
@@ -287,12 +287,12 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
         /// </summary>
         private void PasswordServicesStepFram_Resize(object sender, EventArgs e)
         {
-            Rectangle o_ClientRectangle = Bounds;
+            Rectangle o_Bounds = Bounds;
 
 
 
-            int o_LeftMargin = o_ClientRectangle.Width/5;
-            int o_TopMargin = o_ClientRectangle.Height/8;
+            int o_LeftMargin = o_Bounds.Width/5;
+            int o_TopMargin = o_Bounds.Height/8;
 
             if(RightToLeft == RightToLeft.No)
             {
@@ -312,7 +312,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
         private void m_FlowLayoutPanel_Resize(object sender, EventArgs e)
         {
             // Fits the error text to the width of the step panel.
-            m_ErrorUserControl.ErrorUserControl_Resize(m_UserControlFlowLayoutPanel.Width);
+            m_ErrorUserControl.ErrorUserControl_Resize(m_UserControlPanel.Width);
         }
     }
 }

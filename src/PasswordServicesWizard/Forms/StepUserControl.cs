@@ -7,7 +7,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
 {
     internal class StepUserControl : UserControl
     {
-        int m_iCrrentStep;
+        int m_iStep;
 
         bool m_bCrrentStep;
 
@@ -44,7 +44,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
         /// </summary>
         public void Init(int a_Step, bool a_bCrrentStep, string a_StepTranslation, bool a_IsLastStep)
         {
-            m_iCrrentStep = a_Step;
+            m_iStep = a_Step;
             m_bCrrentStep = a_bCrrentStep;
             m_StepTranslation = a_StepTranslation;
             m_IsLastStep = a_IsLastStep;
@@ -60,12 +60,12 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
 
             if (m_bCrrentStep)
             {
-                s_ResourceName = string.Format("_{0}_green", m_iCrrentStep);
+                s_ResourceName = string.Format("_{0}_green", m_iStep);
                 m_StepLabel.Text = m_StepTranslation;
             }
             else
             {
-                s_ResourceName = string.Format("_{0}_gray", m_iCrrentStep);
+                s_ResourceName = string.Format("_{0}_gray", m_iStep);
                 m_StepLabel.Text = string.Empty;
             }
 

@@ -94,12 +94,12 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
         public bool RunNextStep(object a_pStringData)
         {
             bool eRetVal = true;
-            // This local hides the field, so validation and the pushed command use the object
-            // passed in, not the one given to SetStringsData.
-            StepFreamFromTranslation m_pStepFreamFromTranslation = null;
+            // Validation and the pushed command use the object passed in, not the one given to
+            // SetStringsData.
+            StepFreamFromTranslation pStepFreamFromTranslation = null;
             try
             {
-                m_pStepFreamFromTranslation = (StepFreamFromTranslation)a_pStringData;
+                pStepFreamFromTranslation = (StepFreamFromTranslation)a_pStringData;
 
                 //
                 // Verify All the fields are not empty
@@ -108,7 +108,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
                 {
                     if (String.IsNullOrEmpty(m_CaptchaAnswer.Text))
                     {
-                        m_pStepFreamFromTranslation.ErrorTranslation = m_pStepFreamFromTranslation.UserVerifyFromTranslation.CaptchaEmptyTranslation;
+                        pStepFreamFromTranslation.ErrorTranslation = pStepFreamFromTranslation.UserVerifyFromTranslation.CaptchaEmptyTranslation;
                         eRetVal = false;
                         return eRetVal;
                     }
@@ -118,7 +118,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
                     //
                     if (m_CaptchaAnswer.Text.ToLower() != m_CaptchaString.ToLower())
                     {
-                        m_pStepFreamFromTranslation.ErrorTranslation = m_pStepFreamFromTranslation.UserVerifyFromTranslation.CaptchaErrorTranslation;
+                        pStepFreamFromTranslation.ErrorTranslation = pStepFreamFromTranslation.UserVerifyFromTranslation.CaptchaErrorTranslation;
                         eRetVal = false;
                         return eRetVal;
                     }
@@ -130,11 +130,11 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
                 {
                     if (String.IsNullOrEmpty(m_AnswersArray[iIndex].Text))
                     {
-                        m_pStepFreamFromTranslation.ErrorTranslation = m_pStepFreamFromTranslation.UserVerifyFromTranslation.QuestionsEmptyTranslation;
+                        pStepFreamFromTranslation.ErrorTranslation = pStepFreamFromTranslation.UserVerifyFromTranslation.QuestionsEmptyTranslation;
                         eRetVal = false;
                         break;
                     }
-                    m_pStepFreamFromTranslation.UserVerifyFromTranslation.Questions[iIndex].answer = m_AnswersArray[iIndex].Text;
+                    pStepFreamFromTranslation.UserVerifyFromTranslation.Questions[iIndex].answer = m_AnswersArray[iIndex].Text;
                 }                
 
                 //
@@ -143,8 +143,8 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
                 if (eRetVal)
                 {
                     // The command reaches the wizard manager only after every check passed.
-                    m_pStepFreamFromTranslation.CommandType = eFormsCommands.eAuthenticateUser;
-                    m_pPasswordServicesWizardManager.PushNewFormCommand(m_pStepFreamFromTranslation);
+                    pStepFreamFromTranslation.CommandType = eFormsCommands.eAuthenticateUser;
+                    m_pPasswordServicesWizardManager.PushNewFormCommand(pStepFreamFromTranslation);
                 }
             }
             catch (Exception e)
@@ -218,7 +218,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
             Log4cplus.DEBUG_LogMessage("Enter");
 
             SecurityQuestion[] Qus = null;
-            Font m_pFont = null;
+            Font pFont = null;
 
             try
             {
@@ -228,22 +228,22 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
                 m_AnswersArray = new TextBox[Qus.Length];
 
                 // One bold font is shared by every question label.
-                m_pFont = new Font("Arial", 11.25f, FontStyle.Bold);
+                pFont = new Font("Arial", 11.25f, FontStyle.Bold);
 
                 for (int iIndex = 0; iIndex < Qus.Length; ++iIndex)
                 {
                     //
                     // Build the label object for the current Question
                     //
-                    Label m_Question = new Label();
-                    m_Question.Text = String.Format("{0}", Qus[iIndex].question);
-                    m_Question.AutoSize = true;
-                    m_Question.BorderStyle = BorderStyle.None;
-                    m_Question.Anchor = AnchorStyles.Left;
-                    m_Question.Dock = DockStyle.Fill;
-                    m_Question.Font = m_pFont;
-                    m_Question.ForeColor = System.Drawing.Color.FromArgb(0x4A, 0x4A, 0x4A);
-                    m_Question.Margin = new Padding(0, 10, 0, 0);
+                    Label pQuestion = new Label();
+                    pQuestion.Text = String.Format("{0}", Qus[iIndex].question);
+                    pQuestion.AutoSize = true;
+                    pQuestion.BorderStyle = BorderStyle.None;
+                    pQuestion.Anchor = AnchorStyles.Left;
+                    pQuestion.Dock = DockStyle.Fill;
+                    pQuestion.Font = pFont;
+                    pQuestion.ForeColor = System.Drawing.Color.FromArgb(0x4A, 0x4A, 0x4A);
+                    pQuestion.Margin = new Padding(0, 10, 0, 0);
 
                     //
                     // Build the TextBox object for the curent Answer
@@ -261,7 +261,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
 
                     // Each label is added right before its box, so the top-down panel shows each
                     // question above its answer.
-                    m_FlowLayoutPanel.Controls.Add(m_Question);
+                    m_FlowLayoutPanel.Controls.Add(pQuestion);
                     m_FlowLayoutPanel.Controls.Add(m_AnswersArray[iIndex]);
                 }
             }
@@ -280,8 +280,8 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
         {
             Log4cplus.DEBUG_LogMessage("Enter");
 
-            Label m_CaptchaLabel = null;
-            FlowLayoutPanel m_CaptchaFlowLayout = null;
+            Label pCaptchaLabel = null;
+            FlowLayoutPanel pCaptchaFlowLayout = null;
 
             try
             {
@@ -293,23 +293,23 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
                 }
                 else
                 {
-                    m_CaptchaFlowLayout = new FlowLayoutPanel();
-                    m_CaptchaFlowLayout.FlowDirection = FlowDirection.LeftToRight;
-                    m_CaptchaFlowLayout.WrapContents = false;
-                    m_CaptchaFlowLayout.AutoSize = true;
-                    m_CaptchaFlowLayout.Margin = new Padding(0, 10, 0, 0);
-                    m_CaptchaFlowLayout.Dock = DockStyle.Fill;
-                    m_CaptchaFlowLayout.BorderStyle = BorderStyle.None;
+                    pCaptchaFlowLayout = new FlowLayoutPanel();
+                    pCaptchaFlowLayout.FlowDirection = FlowDirection.LeftToRight;
+                    pCaptchaFlowLayout.WrapContents = false;
+                    pCaptchaFlowLayout.AutoSize = true;
+                    pCaptchaFlowLayout.Margin = new Padding(0, 10, 0, 0);
+                    pCaptchaFlowLayout.Dock = DockStyle.Fill;
+                    pCaptchaFlowLayout.BorderStyle = BorderStyle.None;
 
-                    m_CaptchaLabel = new Label();
-                    m_CaptchaLabel.Text = m_pStepFreamFromTranslation.UserVerifyFromTranslation.CaptchaTranslation;
-                    m_CaptchaLabel.AutoSize = true;
-                    m_CaptchaLabel.Font = new Font("Arial", 11.25f, FontStyle.Bold);
-                    m_CaptchaLabel.ForeColor = System.Drawing.Color.FromArgb(0x4A, 0x4A, 0x4A);
-                    m_CaptchaLabel.Dock = DockStyle.Left;
-                    m_CaptchaLabel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-                    m_CaptchaLabel.Padding = new Padding(0, 30, 0, 0);
-                    m_CaptchaLabel.Margin = new Padding(0);
+                    pCaptchaLabel = new Label();
+                    pCaptchaLabel.Text = m_pStepFreamFromTranslation.UserVerifyFromTranslation.CaptchaTranslation;
+                    pCaptchaLabel.AutoSize = true;
+                    pCaptchaLabel.Font = new Font("Arial", 11.25f, FontStyle.Bold);
+                    pCaptchaLabel.ForeColor = System.Drawing.Color.FromArgb(0x4A, 0x4A, 0x4A);
+                    pCaptchaLabel.Dock = DockStyle.Left;
+                    pCaptchaLabel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+                    pCaptchaLabel.Padding = new Padding(0, 30, 0, 0);
+                    pCaptchaLabel.Margin = new Padding(0);
 
                     /**
                      * Create the TextBox and Label Objects
@@ -350,11 +350,11 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
                     //
                     // Add the label, image, answer to the verify controls object
                     //
-                    m_FlowLayoutPanel.Controls.Add(m_CaptchaLabel);
+                    m_FlowLayoutPanel.Controls.Add(pCaptchaLabel);
                     m_FlowLayoutPanel.Controls.Add(m_pCaptchaImage);
-                    m_CaptchaFlowLayout.Controls.Add(m_CaptchaAnswer);
-                    m_CaptchaFlowLayout.Controls.Add(m_CaptchaRefreshButton);
-                    m_FlowLayoutPanel.Controls.Add(m_CaptchaFlowLayout);
+                    pCaptchaFlowLayout.Controls.Add(m_CaptchaAnswer);
+                    pCaptchaFlowLayout.Controls.Add(m_CaptchaRefreshButton);
+                    m_FlowLayoutPanel.Controls.Add(pCaptchaFlowLayout);
 
                     // Must run after the image box has its size, since that size is passed to the
                     // engine.
@@ -376,21 +376,21 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Forms
         {
             Log4cplus.DEBUG_LogMessage("Enter");
 
-            Bitmap m_pBitmap = null;
+            Bitmap pBitmap = null;
 
             try
             {
                 //
                 // Genrate a captcha  for the current picture box
                 //
-                if (!m_pCaptchaEngine.GenerateCaptcha(7, m_pCaptchaImage.Size.Height, m_pCaptchaImage.Size.Width, ref m_CaptchaString, ref m_pBitmap))
+                if (!m_pCaptchaEngine.GenerateCaptcha(7, m_pCaptchaImage.Size.Height, m_pCaptchaImage.Size.Width, ref m_CaptchaString, ref pBitmap))
                 {
                     Log4cplus.ERROR_LogMessage(String.Format("Error: Failed to generate captcha"));
                 }
                 else
                 {
                     Image pPreviousImage = m_pCaptchaImage.Image;
-                    m_pCaptchaImage.Image = m_pBitmap;
+                    m_pCaptchaImage.Image = pBitmap;
                     if (pPreviousImage != null)
                     {
                         pPreviousImage.Dispose();
