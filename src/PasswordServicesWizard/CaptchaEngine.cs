@@ -71,7 +71,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
             int iRed = 0;
             int iGreen = 0;
             int iBlue = 0;
-            Matrix textPath = null;
+            Matrix textMatrix = null;
 
             try
             {
@@ -95,7 +95,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
 
                 graphicObject.FillRectangle (hatchBrush, rectDrawWindow);
 
-                textPath = new Matrix ();
+                textMatrix = new Matrix ();
 
                 // Write the characters
                 for (int i = 0; i < a_CaptchaString.Length; i++)
@@ -106,7 +106,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
                     // example, width 200 with 6 characters gives 200 / 7 = 28, so x = 0, 28, ...,
                     // 140.
                     int fontLocationX = (iWidth / (a_CaptchaString.Length + 1)) * i;
-                    textPath.Reset ();
+                    textMatrix.Reset ();
 
                     string tmpStr = a_CaptchaString.Substring (i, 1);
 
@@ -136,7 +136,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard
             {
                 if (graphicObject != null) graphicObject.Dispose ();
                 if (hatchBrush != null) hatchBrush.Dispose ();
-                if (textPath != null) textPath.Dispose ();
+                if (textMatrix != null) textMatrix.Dispose ();
             }
 
             Log4cplus.DEBUG_LogMessage ("Leave");

@@ -39,7 +39,7 @@ namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Communication
         /// </summary>
         public String PasswordServicesEnableErrorDescription
         {
-            // Filled from the key "user.selfService.userNoPermission". When the key has no value,
+            // Filled from the key "user.selfService.userNoPermission". When the key is missing,
             // the key itself is shown instead.
             get { return m_PasswordServicesEnableErrorDescription; }
             set { m_PasswordServicesEnableErrorDescription = value; }

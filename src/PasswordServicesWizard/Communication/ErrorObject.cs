@@ -1,7 +1,7 @@
 namespace FenbeRex.SessionUtilities.PasswordServicesWizard.Communication
 {
     /// <summary>
-    /// An error for the end user, already in the wizard's language; message is also its JSON
+    /// An error for the end user, shown as it is; message is also its JSON
     /// field name on the wire.
     /// </summary>
     public class ErrorObject
