@@ -15,8 +15,8 @@ namespace FenbeRex.SessionUtilities.Tests
         [Fact]
         public void NoWordAndUnknownWordAreRefusedAndLogged()
         {
-            Assert.Equal(-1, Jobs.Run());
-            Assert.Equal(-2, Jobs.Run("encrypt", "text", "file"));
+            Assert.Equal((int)eExitCodes.eNotHaveArguments, Jobs.Run());
+            Assert.Equal((int)eExitCodes.eInvalidCommandArguments, Jobs.Run("encrypt", "text", "file"));
             Assert.Contains("Invalid Commad Arguments: encrypt", Jobs.LogText());
         }
 
@@ -27,7 +27,7 @@ namespace FenbeRex.SessionUtilities.Tests
             try
             {
                 File.WriteAllText(AgentConfig.ConfigFilePath, "{ \"m_AgentCommunication\": null }");
-                Assert.Equal(-2, Jobs.Run("Encrypt", "some licence text", Jobs.TempPath("licence.txt")));
+                Assert.Equal((int)eExitCodes.eInvalidCommandArguments, Jobs.Run("Encrypt", "some licence text", Jobs.TempPath("licence.txt")));
             }
             finally
             {
@@ -41,7 +41,7 @@ namespace FenbeRex.SessionUtilities.Tests
         {
             string l_szFile = Jobs.TempPath("licence.txt");
 
-            Assert.Equal(0, Jobs.Run("Encrypt", "some licence text", l_szFile));
+            Assert.Equal((int)eExitCodes.eNoError, Jobs.Run("Encrypt", "some licence text", l_szFile));
 
             Match l_Match = Regex.Match(File.ReadAllText(l_szFile), @"^Input Buffer: \r\n some licence text\r\n Encrypt buffer\r\n (\S+)$");
             Assert.True(l_Match.Success);
@@ -53,7 +53,7 @@ namespace FenbeRex.SessionUtilities.Tests
         [Fact]
         public void EncryptWithoutTheFileIsRefused()
         {
-            Assert.Equal(-15, Jobs.Run("Encrypt", "some licence text"));
+            Assert.Equal((int)eExitCodes.eErrorInEncryptLicense, Jobs.Run("Encrypt", "some licence text"));
         }
 
         [Fact]
@@ -64,7 +64,7 @@ namespace FenbeRex.SessionUtilities.Tests
             File.WriteAllText(l_szScript, "#!/bin/sh\necho ran > '" + l_szMark + "'\n");
             Process.Start("chmod", "+x " + l_szScript).WaitForExit();
 
-            Assert.Equal(0, Jobs.Run("runprocess", l_szScript));
+            Assert.Equal((int)eExitCodes.eNoError, Jobs.Run("runprocess", l_szScript));
 
             for (int i = 0; i < 50 && !File.Exists(l_szMark); i++) Thread.Sleep(100);
             Assert.True(File.Exists(l_szMark));
@@ -73,8 +73,8 @@ namespace FenbeRex.SessionUtilities.Tests
         [Fact]
         public void RunProcessRefusesAMissingOrUnstartableFile()
         {
-            Assert.Equal(-2, Jobs.Run("runprocess"));
-            Assert.Equal(-10, Jobs.Run("runprocess", Jobs.TempPath("nothing-here")));
+            Assert.Equal((int)eExitCodes.eInvalidCommandArguments, Jobs.Run("runprocess"));
+            Assert.Equal((int)eExitCodes.eErrorInCreateProcess, Jobs.Run("runprocess", Jobs.TempPath("nothing-here")));
         }
 
         [Fact]
@@ -82,7 +82,7 @@ namespace FenbeRex.SessionUtilities.Tests
         {
             string l_szMenu = Path.GetDirectoryName(Jobs.TempPath("x"));
 
-            Assert.Equal(0, Jobs.Run("shortcut", "Help.url", l_szMenu, "FenbeRex", "https://help.example/desk", "fenberex.ico", "1603", "1"));
+            Assert.Equal((int)eExitCodes.eNoError, Jobs.Run("shortcut", "Help.url", l_szMenu, "FenbeRex", "https://help.example/desk", "fenberex.ico", "1603", "1"));
 
             string l_szText = File.ReadAllText(Path.Combine(l_szMenu, "FenbeRex", "Help.url"));
             Assert.Contains("URL=https://help.example/desk", l_szText);
@@ -95,9 +95,9 @@ namespace FenbeRex.SessionUtilities.Tests
         {
             string l_szLink = Jobs.TempPath("Help.url");
 
-            Assert.Equal(-13, Jobs.Run("shortcut", l_szLink, "None", "FenbeRex", "https://help.example/desk", "fenberex.ico", "Ctrl", "0"));
+            Assert.Equal((int)eExitCodes.eErrorInCreateShortcut, Jobs.Run("shortcut", l_szLink, "None", "FenbeRex", "https://help.example/desk", "fenberex.ico", "Ctrl", "0"));
             Assert.False(File.Exists(l_szLink));
-            Assert.Equal(-13, Jobs.Run("shortcut", l_szLink, "None"));
+            Assert.Equal((int)eExitCodes.eErrorInCreateShortcut, Jobs.Run("shortcut", l_szLink, "None"));
         }
     }
 }

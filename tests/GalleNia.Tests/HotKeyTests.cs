@@ -15,7 +15,7 @@ using Xunit;
 
 namespace FenbeRex.SessionUtilities.Tests
 {
-    /// <summary>J9e: the agent sends a HotKeyEvent notification; the user records, stops and uploads.</summary>
+    /// <summary>The agent sends a HotKeyEvent notification; the user records, stops and uploads.</summary>
     public class HotKeyTests : IDisposable
     {
         private readonly NamedPipeClientStream m_Agent;
@@ -54,7 +54,7 @@ namespace FenbeRex.SessionUtilities.Tests
                 l_Left.Invoke((Action)l_Left.Close);
             m_Agent.Dispose();
             Assert.True(m_Channel.Join(10000));
-            Assert.Equal(0, m_iExitCode);
+            Assert.Equal((int)eExitCodes.eNoError, m_iExitCode);
         }
 
         [Fact]

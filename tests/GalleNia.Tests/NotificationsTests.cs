@@ -142,7 +142,7 @@ namespace FenbeRex.SessionUtilities.Tests
             Agent.Click(l_Form, "m_CloseButton");
 
             Assert.True(l_Agent.Answer(1).BroadcastNotification.UserResponded);
-            Assert.Equal(0, l_Agent.Close());
+            Assert.Equal((int)eExitCodes.eNoError, l_Agent.Close());
         }
 
         [Fact]
@@ -164,7 +164,7 @@ namespace FenbeRex.SessionUtilities.Tests
             l_Agent.Send(3, eNotificationTypes.eNotificationType_Chat, Chat("https://helpdesk.example/chat/3"));
             Agent.Click(l_Agent.Form<AgentChatForm>(), "m_But1");
             Assert.Equal("Deny", l_Agent.Answer(3).ChatNotification.UserResponded);
-            Assert.Equal(0, l_Agent.Close());
+            Assert.Equal((int)eExitCodes.eNoError, l_Agent.Close());
             Assert.Equal(2, new System.Text.RegularExpressions.Regex("LaunchChatURL: Enter").Matches(l_Agent.NewLog()).Count);
         }
 
@@ -178,7 +178,7 @@ namespace FenbeRex.SessionUtilities.Tests
             Agent.Click(l_Agent.Form<AgentChatForm>(f => f.Text == "Remote control"), "m_But2");
 
             Assert.Equal("Allow", l_Agent.Answer(1).RemoteControlNotification.UserResponded);
-            Assert.Equal(0, l_Agent.Close());
+            Assert.Equal((int)eExitCodes.eNoError, l_Agent.Close());
         }
 
         [Fact]
@@ -192,7 +192,7 @@ namespace FenbeRex.SessionUtilities.Tests
             Agent.Click(l_Form, "m_CloseButton");
 
             Assert.Equal("DontBother", l_Agent.Answer(1).RebootSettingNotification.ClientResponse);
-            Assert.Equal(0, l_Agent.Close());
+            Assert.Equal((int)eExitCodes.eNoError, l_Agent.Close());
         }
 
         [Fact]
@@ -216,7 +216,7 @@ namespace FenbeRex.SessionUtilities.Tests
                 Assert.Matches(l_Choices[i].Item2, l_Agent.Answer(i + 1).RebootSettingNotification.ClientResponse);
                 for (int t = 0; t < 50 && l_Form.Visible; t++) Thread.Sleep(100);
             }
-            Assert.Equal(0, l_Agent.Close());
+            Assert.Equal((int)eExitCodes.eNoError, l_Agent.Close());
         }
 
         [Fact]
@@ -231,7 +231,7 @@ namespace FenbeRex.SessionUtilities.Tests
             Assert.Equal(eNotificationTypes.eNotificationType_ShowLoading, l_Agent.Answer(7).NotificationType);
             for (int t = 0; t < 50 && l_Form.Visible; t++) Thread.Sleep(100);
             Assert.False(l_Form.Visible);
-            Assert.Equal(0, l_Agent.Close());
+            Assert.Equal((int)eExitCodes.eNoError, l_Agent.Close());
         }
 
         static string Script(int a_iExitCode, string a_szMark)
@@ -260,7 +260,7 @@ namespace FenbeRex.SessionUtilities.Tests
                 Assert.Equal(i == 0, string.IsNullOrEmpty(l_Answer.ErrorDescription));
                 Assert.False(File.Exists(l_Scripts[i]));
             }
-            Assert.Equal(0, l_Agent.Close());
+            Assert.Equal((int)eExitCodes.eNoError, l_Agent.Close());
             Assert.True(File.Exists(l_szMark));
             Assert.False(File.Exists(l_szMark + ".not"));   // a password that does not decrypt runs nothing
         }
@@ -288,7 +288,7 @@ namespace FenbeRex.SessionUtilities.Tests
             Assert.Equal("DontBother", l_Agent.Answer(4).RebootSettingNotification.ClientResponse);
             Assert.False(l_Reboot.Visible);
 
-            Assert.Equal(0, l_Agent.Close());
+            Assert.Equal((int)eExitCodes.eNoError, l_Agent.Close());
         }
 
         [Fact]
@@ -304,13 +304,13 @@ namespace FenbeRex.SessionUtilities.Tests
             Assert.Empty(Jobs.OpenForms().OfType<AgentChatForm>().Where(f => f.Visible));
             Agent.Click(l_Form, "m_CloseButton");
             Assert.True(l_Agent.Answer(1).BroadcastNotification.UserResponded);
-            Assert.Equal(0, l_Agent.Close());
+            Assert.Equal((int)eExitCodes.eNoError, l_Agent.Close());
         }
 
         [Fact]
         public void WithoutAPipeNameTheChannelIsRefused()
         {
-            Assert.Equal(-8, Jobs.Run("OpenNotificationsChannel"));
+            Assert.Equal((int)eExitCodes.eNamePipeNotSupplied, Jobs.Run("OpenNotificationsChannel"));
         }
     }
 }

@@ -19,7 +19,7 @@ using Xunit;
 namespace FenbeRex.SessionUtilities.Tests
 {
     /// <summary>
-    /// The password services wizard (J8a reset password, J8b unlock account): CommandLineParse
+    /// The password services wizard (reset password, unlock account): CommandLineParse
     /// runs it on its own thread against the help-desk stand-in on a free port; the test clicks and
     /// types through its forms and reads what they show and what the server wrote.
     /// </summary>
@@ -204,7 +204,7 @@ namespace FenbeRex.SessionUtilities.Tests
 
             Click(Find<PictureBox>("m_Closebutton"));
             Assert.True(m_UiThread.Join(10000));
-            Assert.Equal(0, m_iExit);
+            Assert.Equal((int)eExitCodes.eNoError, m_iExit);
         }
 
         [Fact]
@@ -283,7 +283,7 @@ namespace FenbeRex.SessionUtilities.Tests
         }
 
         [Fact]
-        public void ServerDownShowsTheErrorBoxAndEndsWithMinus17()
+        public void ServerDownShowsTheErrorBoxAndEndsWithThePasswordWizardError()
         {
             Start(null, false);
             Form l_Box = null;
@@ -291,7 +291,7 @@ namespace FenbeRex.SessionUtilities.Tests
             l_Box.Invoke(new Action(l_Box.Close));
 
             Assert.True(m_UiThread.Join(10000));
-            Assert.Equal(-17, m_iExit);
+            Assert.Equal((int)eExitCodes.eErrorInPasswordServicesWizard, m_iExit);
             Assert.Contains("GET translations: The help-desk server cannot be reached", Jobs.LogText());
             Assert.Contains("Error: Failed to get translations strings", Jobs.LogText());
         }

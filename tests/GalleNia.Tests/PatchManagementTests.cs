@@ -72,7 +72,7 @@ namespace FenbeRex.SessionUtilities.Tests
 
             PatchManagementNamePipeResultData l_Result = Serve(Request(l_szScan), out l_iExitCode);
 
-            Assert.Equal(0, l_iExitCode);
+            Assert.Equal((int)eExitCodes.eNoError, l_iExitCode);
             Assert.True(l_Result.IsPatchManagementUpdateDefinitionsSucceeded);
             Assert.True(l_Result.IsPatchManagementScanMissingPatchesSucceeded);
             Assert.True(l_Result.IsGfiAgentSetToProxy);
@@ -89,7 +89,7 @@ namespace FenbeRex.SessionUtilities.Tests
 
             PatchManagementNamePipeResultData l_Result = Serve(Request(Path.Combine(l_szFile, "scan.json")), out l_iExitCode);
 
-            Assert.Equal(0, l_iExitCode);
+            Assert.Equal((int)eExitCodes.eNoError, l_iExitCode);
             Assert.True(l_Result.IsPatchManagementUpdateDefinitionsSucceeded);
             Assert.False(l_Result.IsPatchManagementScanMissingPatchesSucceeded);
             Assert.Contains("scan.json", l_Result.ErrorDescription);
@@ -98,7 +98,7 @@ namespace FenbeRex.SessionUtilities.Tests
         [Fact]
         public void WithoutAPipeTheJobIsRefused()
         {
-            Assert.Equal(-2, Jobs.Run("PatchManagementOperation"));
+            Assert.Equal((int)eExitCodes.eInvalidCommandArguments, Jobs.Run("PatchManagementOperation"));
         }
     }
 }

@@ -32,12 +32,12 @@ namespace FenbeRex.SessionUtilities.Tests
                 try
                 {
                     Environment.SetEnvironmentVariable("FENBEREX_WORKER_PIPE", l_szPipe);
-                    Assert.Equal(0, Jobs.Run("hotkeyevent"));
+                    Assert.Equal((int)eExitCodes.eNoError, Jobs.Run("hotkeyevent"));
                     Assert.Equal("HotKeyEvent", Received(l_Worker));
 
                     // Nobody listening: the library's false is a failed talk with the worker.
                     Environment.SetEnvironmentVariable("FENBEREX_WORKER_PIPE", NewPipeName("NoWorker"));
-                    Assert.Equal(-7, Jobs.Run("hotkeyevent"));
+                    Assert.Equal((int)eExitCodes.eErrorInCommunicateWithAgentUsingPipe, Jobs.Run("hotkeyevent"));
                 }
                 finally
                 {
@@ -52,7 +52,7 @@ namespace FenbeRex.SessionUtilities.Tests
             string l_szPipe = NewPipeName("Display");
             using (NamedPipeServerStream l_Agent = new NamedPipeServerStream(l_szPipe, PipeDirection.In))
             {
-                Assert.Equal(0, Jobs.Run("displayinformation", l_szPipe));
+                Assert.Equal((int)eExitCodes.eNoError, Jobs.Run("displayinformation", l_szPipe));
                 Assert.Matches(@"^Display " + Regex.Escape(Environment.GetEnvironmentVariable("DISPLAY")) +
                     @": 1 screen\(s\)\nScreen 0: [1-9]\d*x[1-9]\d* pixels", Received(l_Agent));
             }
@@ -61,15 +61,15 @@ namespace FenbeRex.SessionUtilities.Tests
         [Fact]
         public void PipeJobsWithoutAPipeFail()
         {
-            Assert.Equal(-8, Jobs.Run("displayinformation"));
-            Assert.Equal(-8, Jobs.Run("lockworkstation"));
+            Assert.Equal((int)eExitCodes.eNamePipeNotSupplied, Jobs.Run("displayinformation"));
+            Assert.Equal((int)eExitCodes.eNamePipeNotSupplied, Jobs.Run("lockworkstation"));
             // A pipe nobody listens on: the native call fails.
-            Assert.Equal(-9, Jobs.Run("displayinformation", NewPipeName("NoAgent")));
+            Assert.Equal((int)eExitCodes.eErrorInExtractDisplayInformation, Jobs.Run("displayinformation", NewPipeName("NoAgent")));
         }
 
         [Theory]
-        [InlineData(null, "UnLock", 101)]
-        [InlineData("1", "Lock", 100)]
+        [InlineData(null, "UnLock", (int)eExitCodes.eDesktopIsNotLock)]
+        [InlineData("1", "Lock", (int)eExitCodes.eDesktopIsLock)]
         public async Task LockWorkStationWritesTheLockState(string a_szLockedSetting, string a_szState, int a_iExitCode)
         {
             string l_szPipe = NewPipeName("Lock");
