@@ -113,8 +113,8 @@ namespace AgentStandIn
         /// <summary>The answer's part of its own type, without the members left empty.</summary>
         static string DataPart(NotificationImp a_Answer)
         {
-            object l_Part = (object)a_Answer.BroadcastNotification ?? (object)a_Answer.ChatNotification ?? a_Answer.RemoteControlNotification ??
-                (object)a_Answer.RebootSettingNotification ?? (object)a_Answer.AttendedSessionData ?? (object)a_Answer.HotKeyEventData ?? a_Answer.ShowLoadingNotificationData;
+            object l_Part = a_Answer.BroadcastNotification ?? a_Answer.ChatNotification ?? a_Answer.RemoteControlNotification ??
+                a_Answer.RebootSettingNotification ?? a_Answer.AttendedSessionData ?? (object)a_Answer.HotKeyEventData ?? a_Answer.ShowLoadingNotificationData;
             return JsonConvert.SerializeObject(l_Part, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
         }
 

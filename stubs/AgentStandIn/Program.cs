@@ -1,6 +1,6 @@
 // Stand-in for the endpoint agent, which starts GalleNia.exe in the user's session and owns the
-// other end of each pipe. One subcommand a job: it starts GalleNia.exe (beside this program) with
-// a pipe name, plays the agent's side, and prints what came back and GalleNia's exit code.
+// other end of each pipe. One subcommand a job: it runs GalleNia (beside this program), plays the
+// agent's side of its pipe, and prints what came back and GalleNia's exit code.
 using System;
 using System.Diagnostics;
 using System.IO;

@@ -36,7 +36,7 @@ namespace HelpDeskStandIn
         }
     }
 
-    /// <summary>The server; tests run it in their own process.</summary>
+    /// <summary>The server; the tests run it inside the test process.</summary>
     public class HelpDeskServer
     {
         private class Session { public JObject User; public string Service; public bool Authenticated; }
